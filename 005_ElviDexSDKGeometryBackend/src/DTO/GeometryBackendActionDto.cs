@@ -1,4 +1,4 @@
-using ElviDex.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 namespace ElviDex.SDK.GeometryBackend.DTO
 {

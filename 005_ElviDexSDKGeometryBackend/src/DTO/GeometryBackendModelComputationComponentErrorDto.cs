@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ElviDex.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 namespace ElviDex.SDK.GeometryBackend.DTO
 {
