@@ -326,8 +326,8 @@ namespace ElviDex.Common.Rhino.Attributes
     /// <inheritdoc />
     public int AddMaterialToDoc(IMaterial material, RhinoDoc doc)
     {
-      // The conversion is asked not to throw for unsupported material types.
-      var displayMaterial = RhMaterialFactory.CreateRhinoDisplayMaterial(material, throwIfUnsupportedObject: false);
+      // The document material takes the material's own values, without simulating glTF 2.
+      var displayMaterial = RhMaterialFactory.CreateRhinoDisplayMaterial(material, simulateGltf2: false);
 
       var docMaterial = AttributeReader.CreateMaterialFromDisplayMaterial(displayMaterial);
 

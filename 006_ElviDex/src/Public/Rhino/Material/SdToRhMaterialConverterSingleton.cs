@@ -5,7 +5,6 @@ using ElviDex.Common.Threading;
 using ElviDex.Public;
 using ElviDex.Public.InstanceInfo;
 using ElviDex.Public.Material;
-using ElviDex.Public.Misc;
 
 using System;
 using System.Collections.Generic;
