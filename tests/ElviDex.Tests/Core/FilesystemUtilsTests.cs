@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using ElviDex.OS;
@@ -6,10 +7,12 @@ using Xunit;
 
 namespace ElviDex.Tests.Core
 {
-    public class FilesystemUtilsTests
+    public class FilesystemUtilsTests : IDisposable
     {
         private readonly IFilesystemUtils utils = CoreContainer.Create().Resolve<IFilesystemUtils>();
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+
+        public void Dispose() => Directory.Delete(folder, true);
 
         [Theory]
         [InlineData(ShowMessageResult.Yes, "new")]
