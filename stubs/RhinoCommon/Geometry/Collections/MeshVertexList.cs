@@ -1,0 +1,30 @@
+// Stand-in for the Rhino host (RhinoCommon): the vertices of a mesh.
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace Rhino.Geometry.Collections
+{
+    public class MeshVertexList : Collection<Point3f>
+    {
+        public int Add(float x, float y, float z)
+        {
+            Add(new Point3f(x, y, z));
+            return Count - 1;
+        }
+
+        public int Add(double x, double y, double z)
+        {
+            return Add((float)x, (float)y, (float)z);
+        }
+
+        public int Add(Point3d vertex)
+        {
+            return Add(vertex.X, vertex.Y, vertex.Z);
+        }
+
+        public Point3d[] ToPoint3dArray()
+        {
+            return this.Select(v => (Point3d)v).ToArray();
+        }
+    }
+}
