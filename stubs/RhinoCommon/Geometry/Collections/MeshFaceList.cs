@@ -7,7 +7,7 @@ namespace Rhino.Geometry.Collections
     {
         public int AddFace(MeshFace face)
         {
-            Add(face);
+            base.Add(face);
             return Count - 1;
         }
 

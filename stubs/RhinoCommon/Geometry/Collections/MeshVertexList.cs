@@ -8,7 +8,7 @@ namespace Rhino.Geometry.Collections
     {
         public int Add(float x, float y, float z)
         {
-            Add(new Point3f(x, y, z));
+            base.Add(new Point3f(x, y, z));
             return Count - 1;
         }
 

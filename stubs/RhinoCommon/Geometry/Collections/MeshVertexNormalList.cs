@@ -14,7 +14,7 @@ namespace Rhino.Geometry.Collections
 
         public int Add(float x, float y, float z)
         {
-            Add(new Vector3f(x, y, z));
+            base.Add(new Vector3f(x, y, z));
             return Count - 1;
         }
 
