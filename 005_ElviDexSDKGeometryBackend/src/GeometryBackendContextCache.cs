@@ -53,10 +53,10 @@ namespace ElviDex.SDK.GeometryBackend
         /// and the later one overwrites the earlier in the map.
         /// </summary>
         private Dictionary<CacheKey, IGeometryBackendContext> contextMap = new Dictionary<CacheKey, IGeometryBackendContext>();
-        private ITalvoNor sdk;
+        private IElviDexSDK sdk;
         private AuthStatusChangedEventHandler authStatusChangedHandler;
 
-        public GeometryBackendContextCache(ITalvoNor sdk)
+        public GeometryBackendContextCache(IElviDexSDK sdk)
         {
             SetSDK(sdk);
         }
@@ -74,7 +74,7 @@ namespace ElviDex.SDK.GeometryBackend
             contextMap.Clear();
         }
 
-        public void SetSDK(ITalvoNor sdk)
+        public void SetSDK(IElviDexSDK sdk)
         {
             // remove listener from old sdk
             if (this.sdk != null && authStatusChangedHandler != null)

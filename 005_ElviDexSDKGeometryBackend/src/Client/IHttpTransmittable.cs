@@ -1,0 +1,20 @@
+using System.Net.Http;
+
+namespace ElviDex.SDK.Client
+{
+    /// <summary>
+    /// Data that is sent as the body of a request.
+    /// </summary>
+    public interface IHttpTransmittable<T>
+    {
+        /// <summary>
+        /// The data to send
+        /// </summary>
+        T Data { get; }
+
+        /// <summary>
+        /// Creates the HTTP content holding the data.
+        /// </summary>
+        HttpContent CreateContent();
+    }
+}

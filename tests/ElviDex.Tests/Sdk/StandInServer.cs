@@ -1,0 +1,70 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ElviDex.SDK;
+using Xunit;
+
+namespace ElviDex.Tests.Sdk
+{
+    /// <summary>
+    /// Starts stubs/ElviDexServer on a free loopback port, points ELVIDEX_PLATFORM_URL at it and stops it at the end.
+    /// </summary>
+    public sealed class StandInServer : IDisposable
+    {
+        private readonly Process process;
+
+        public StandInServer()
+        {
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "ElviDex.sln")))
+                root = root.Parent;
+            var dll = Directory.GetFiles(Path.Combine(root.FullName, "stubs", "ElviDexServer", "bin"), "ElviDexServer.dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            Url = $"http://127.0.0.1:{port}";
+            Environment.SetEnvironmentVariable("ELVIDEX_PLATFORM_URL", Url);
+            process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {Url} --Logging:LogLevel:Default=Warning") { UseShellExecute = false });
+
+            for (var i = 0; ; i++)
+            {
+                try
+                {
+                    new WebClient().DownloadString(Url + "/api/config");
+                    return;
+                }
+                catch (WebException) when (i < 100)
+                {
+                    Thread.Sleep(200);
+                }
+            }
+        }
+
+        public string Url { get; }
+
+        /// <summary>
+        /// A new SDK, not signed in
+        /// </summary>
+        public IElviDexSDK CreateSdk() => new ElviDexSDK("tests", new SdkEnvironment());
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.Dispose();
+        }
+    }
+
+    [CollectionDefinition(Name)]
+    public class StandInServerCollection : ICollectionFixture<StandInServer>
+    {
+        public const string Name = "stand-in server";
+    }
+}
