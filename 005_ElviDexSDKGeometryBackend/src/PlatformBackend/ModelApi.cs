@@ -8,13 +8,10 @@ namespace ElviDex.SDK.PlatformBackend
     /// <summary>
     /// The platform's models
     /// </summary>
-    public class ModelApi
+    public class ModelApi : PlatformApi
     {
-        private readonly PlatformClient client;
-
-        internal ModelApi(PlatformClient client)
+        internal ModelApi(PlatformClient client) : base(client)
         {
-            this.client = client;
         }
 
         /// <summary>

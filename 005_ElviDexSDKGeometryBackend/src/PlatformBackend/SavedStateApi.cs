@@ -10,13 +10,10 @@ namespace ElviDex.SDK.PlatformBackend
     /// <summary>
     /// The platform's saved states
     /// </summary>
-    public class SavedStateApi
+    public class SavedStateApi : PlatformApi
     {
-        private readonly PlatformClient client;
-
-        internal SavedStateApi(PlatformClient client)
+        internal SavedStateApi(PlatformClient client) : base(client)
         {
-            this.client = client;
         }
 
         /// <summary>

@@ -7,13 +7,10 @@ namespace ElviDex.SDK.PlatformBackend
     /// <summary>
     /// The platform's Stargate configuration
     /// </summary>
-    public class StargateApi
+    public class StargateApi : PlatformApi
     {
-        private readonly PlatformClient client;
-
-        internal StargateApi(PlatformClient client)
+        internal StargateApi(PlatformClient client) : base(client)
         {
-            this.client = client;
         }
 
         /// <summary>

@@ -8,13 +8,10 @@ namespace ElviDex.SDK.PlatformBackend
     /// <summary>
     /// Geometry backend tokens issued by the platform
     /// </summary>
-    public class TokenApi
+    public class TokenApi : PlatformApi
     {
-        private readonly PlatformClient client;
-
-        internal TokenApi(PlatformClient client)
+        internal TokenApi(PlatformClient client) : base(client)
         {
-            this.client = client;
         }
 
         /// <summary>

@@ -7,13 +7,10 @@ namespace ElviDex.SDK.PlatformBackend
     /// <summary>
     /// The platform's users
     /// </summary>
-    public class UserApi
+    public class UserApi : PlatformApi
     {
-        private readonly PlatformClient client;
-
-        internal UserApi(PlatformClient client)
+        internal UserApi(PlatformClient client) : base(client)
         {
-            this.client = client;
         }
 
         /// <summary>
