@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -35,7 +36,7 @@ namespace ElviDex.Tests.Sdk
         {
             var sdk = server.CreateSdk();
             await sdk.Login(false);
-            var cache = new GeometryBackendContextCache(sdk);
+            var cache = server.Container.Resolve<IGeometryBackendContextCache>(new[] { new KeyValuePair<string, object>("sdk", sdk) });
 
             var owner = await cache.GetContextAsync("m1", true);
             var view = await cache.GetContextAsync("m1", false);

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
 using System.Net.Http;
+using ElviDex.Common.Container;
 using ElviDex.SDK.Client;
 using ElviDex.SDK.GeometryBackend;
 using ElviDex.SDK.GeometryBackend.DTO;
@@ -58,11 +60,7 @@ namespace ElviDex.Tests.Sdk
         [Fact]
         public void UtilPicksTheSupportingBuilderOfHighestPriority()
         {
-            var util = new GeometryBackendUtil(new IParameterDataBuilder[]
-            {
-                new StringValueParameterDataBuilderSingleton(), new NumberParameterDataBuilderSingleton(),
-                new StringListParameterDataBuilderSingleton(), new ColorParameterDataBuilderSingleton()
-            });
+            var util = Initializer.InitializeContainer(GetType().Assembly, new List<string> { "ElviDex", "ElviDexSDK" }, null, null, true).Resolve<IGeometryBackendUtil>();
 
             Assert.Equal("2.50", util.CreateParameterData(Parameter(ParameterTypeEnum.Float, 5), "2.504").StringValue);
             Assert.Equal("2.504", util.CreateParameterData(Parameter(ParameterTypeEnum.Mesh), "2.504").StringValue);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using ElviDex.Common.Container;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -51,9 +53,14 @@ namespace ElviDex.Tests.Sdk
         public string Url { get; }
 
         /// <summary>
-        /// A new SDK, not signed in
+        /// A new SDK, not signed in, resolved as the plug-ins resolve it
         /// </summary>
-        public IElviDexSDK CreateSdk() => new ElviDexSDK("tests", new SdkEnvironment());
+        public IElviDexSDK CreateSdk() => Container.Resolve<IElviDexSDK>(new[] { new KeyValuePair<string, object>("clientId", "tests") });
+
+        /// <summary>
+        /// The container over the core library and the SDK, as the plug-ins build it
+        /// </summary>
+        public IIocContainer Container { get; } = Initializer.InitializeContainer(typeof(StandInServer).Assembly, new List<string> { "ElviDex", "ElviDexSDK" }, null, null, true);
 
         public void Dispose()
         {
