@@ -1,4 +1,4 @@
-// Stand-in for the ElviDex platform, sign-in service and geometry backend: one process serving what the SDK requests.
+// Stand-in for the ElviDex platform, sign-in service, geometry backend and Stargate service: one process serving what the SDK requests.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using ElviDexServer;
@@ -11,6 +11,7 @@ var state = new State((JsonObject)JsonNode.Parse(File.ReadAllText(seedPath), nul
 SignIn.Map(app, state);
 Platform.Map(app, state);
 GeometryBackend.Map(app, state);
+Stargate.Map(app, state);
 app.Run();
 
 namespace ElviDexServer
