@@ -3,9 +3,10 @@ using System.Collections.Generic;
 namespace ElviDex.Common.Container
 {
     /// <summary>
-    /// The inversion of control container of a plug-in, see <see cref="Initializer"/>
+    /// The inversion of control container of a plug-in, see <see cref="Initializer"/>;
+    /// as a <see cref="System.IServiceProvider"/> it resolves a service by its type
     /// </summary>
-    public interface IIocContainer
+    public interface IIocContainer : System.IServiceProvider
     {
         T Resolve<T>();
         /// <summary>

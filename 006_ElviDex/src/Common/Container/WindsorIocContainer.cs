@@ -21,6 +21,11 @@ namespace ElviDex.Common.Container
             return container.Resolve<T>();
         }
 
+        public object GetService(System.Type serviceType)
+        {
+            return container.Resolve(serviceType);
+        }
+
         public T Resolve<T>(IEnumerable<KeyValuePair<string, object>> arguments)
         {
             return container.Resolve<T>(new Arguments().AddNamed(arguments));
