@@ -6,13 +6,13 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SdGhClient.Common
 {
-	public class SdGhClientUtil
+	public static class SdGhClientUtil
 	{
 		/// <summary>
 		/// Returns null when the payload deserializes to a type other than T. A null array throws
 		/// before the formatter runs.
 		/// </summary>
-		public static T Deserialize<T>(byte[] array) where T : class
+		public static T Deserialize<T>(this byte[] array) where T : class
 		{
 			using (var ms = new MemoryStream())
 			{
@@ -21,6 +21,18 @@ namespace SdGhClient.Common
 				ms.Write(array, 0, array.Length);
 				ms.Seek(0, SeekOrigin.Begin);
 				return bf.Deserialize(ms) as T;
+			}
+		}
+
+		/// <summary>
+		/// Writes the value with the formatter that <see cref="Deserialize{T}"/> reads.
+		/// </summary>
+		public static byte[] Serialize<T>(this T value)
+		{
+			using (var ms = new MemoryStream())
+			{
+				new BinaryFormatter().Serialize(ms, value);
+				return ms.ToArray();
 			}
 		}
 

@@ -7,7 +7,6 @@ using ElviDex.SDK;
 using ElviDex.SDK.Authentication;
 using ElviDex.SDK.GeometryBackend;
 using ElviDex.SDK.GeometryBackend.DTO;
-using ElviDex.SDK.GeometryBackend.Exception;
 using ElviDex.SDK.PlatformBackend;
 using ElviDex.SDK.PlatformBackend.DTO;
 using ElviDex.SDK.Util;

@@ -10,16 +10,13 @@ using Grasshopper.Kernel.Types;
 
 using SdGhClient.Dto;
 using SdGhClient.Service.Interfaces;
-using SdGhClient.GradientEditor;
 using SdGhClient.Util;
 using SdGhClient.Models;
 using ElviDex.SDK.GeometryBackend.DTO;
 using ElviDex.Public.SdDtf;
 using ElviDex.Public.Grasshopper.Utilities;
 using ElviDex.Public.Grasshopper.SdDtf.Util;
-using ElviDex.Public.Grasshopper.Persistence;
 
-using SdGhClient.SdtfWrappers.Client;
 
 namespace SdGhClient.Service
 {

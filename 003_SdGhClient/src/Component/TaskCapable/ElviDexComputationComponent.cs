@@ -58,7 +58,7 @@ namespace SdGhClient.Component.TaskCapable
         {
             // The Compute button is created only for a newly placed component, not for one loaded
             // from a file or pasted, so no second button is added.
-            if (InstanceSource == InstanceSource.FromWasCreated)
+            if (InstanceSource == ComponentInstanceSource.UserInteraction)
             {
                 floatingParametersService.CreateButton(this, idxActiveInput, "Compute");
             }

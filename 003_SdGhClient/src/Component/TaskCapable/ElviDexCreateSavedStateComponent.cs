@@ -72,7 +72,7 @@ namespace SdGhClient.Component.TaskCapable
             // Only a fresh user placement creates the floating value list and button. Copy-paste
             // or loading a file would otherwise spawn extra controls. The index fields are already
             // set here because RegisterInputParams ran during construction.
-            if (InstanceSource == GH_InstanceSource.UserAddOnce)
+            if (InstanceSource == ComponentInstanceSource.UserInteraction)
             {
                 floatingParametersService.CreateValueList(
                     this,

@@ -11,7 +11,6 @@ using ElviDex.SDK.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SdGhClientContainer = SdGhClient.Container.Container;
 
 namespace SdGhClient.Component.TaskCapable
 {
@@ -47,7 +46,7 @@ namespace SdGhClient.Component.TaskCapable
 		private int idxModelsOutput = -1;
 
 		public ElviDexListModelsComponent() : base(
-			displayName: "List Models",
+			name: "List Models",
 			nickname: "ListModels",
 			description: "List the ElviDex models associated with your account. Only models that allow backend access will be listed here. Local use only!",
 			category: "ElviDex",

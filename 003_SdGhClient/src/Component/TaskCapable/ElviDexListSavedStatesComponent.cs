@@ -68,7 +68,7 @@ namespace SdGhClient.Component.TaskCapable
         {
             // The value list is only created for components the user places. Components restored
             // from a file or pasted keep whatever is already wired to the category input.
-            if (InstanceSource == GH_InstanceSource.User)
+            if (InstanceSource == ComponentInstanceSource.UserInteraction)
                 floatingParametersService.CreateValueList(this, idxCategoryInput, filterItems.ToArray());
 
             base.AddedToDocument(document);

@@ -1,15 +1,12 @@
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using ElviDex.SDK.GeometryBackend.DTO;
-using ElviDex.Public.Grasshopper.Plugin.Interface;
 using ElviDex.Public.Grasshopper.SdDtf.Util;
 using ElviDex.Public.SdDtf.Util;
-using ElviDex.SDK.Public.FileUpload;
 using SdGhClient.Common;
 using SdGhClient.Dto;
 using SdGhClient.Models;
 using SdGhClient.Parameters;
-using SdGhClient.Service.Exceptions;
 using SdGhClient.Service.Interfaces;
 using System;
 using System.Collections.Generic;

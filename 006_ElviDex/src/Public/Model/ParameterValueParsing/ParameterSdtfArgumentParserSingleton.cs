@@ -1,0 +1,7 @@
+namespace ElviDex.Public.Model.ParameterValueParsing
+{
+    /// <inheritdoc/>
+    public class ParameterSdtfArgumentParserSingleton : IParameterSdtfArgumentParser
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElviDex.Public.Pool
+{
+    /// <inheritdoc/>
+    public class StoredAssetPoolPublicSingleton : IStoredAssetPoolPublic
+    {
+    }
+}
