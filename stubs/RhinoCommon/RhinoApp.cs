@@ -33,6 +33,22 @@ namespace Rhino
       Console.WriteLine(message);
     }
 
+    /// <summary>Waits until the UI thread has run the queued methods, also those they queue.</summary>
+    public static void Wait()
+    {
+      if (!InvokeRequired)
+        return;
+      var empty = false;
+      while (!empty)
+      {
+        using (var done = new ManualResetEventSlim())
+        {
+          UiQueue.Add(() => { empty = UiQueue.Count == 0; done.Set(); });
+          done.Wait();
+        }
+      }
+    }
+
     /// <summary>Queues the method to run on the UI thread and returns at once.</summary>
     public static void InvokeOnUiThread(Delegate method, params object[] args)
     {
