@@ -68,7 +68,7 @@ namespace GrasshopperHost
         }
 
         /// <summary>
-        /// Opens the parameter's context menu and clicks each item of its submenus; gives "menu > item" per click.
+        /// Opens the parameter's context menu and clicks each item of its submenus; gives "menu > item" per click, with the error of a click that fails.
         /// </summary>
         public List<string> ClickMenuItems(IGH_Param param)
         {
@@ -78,8 +78,15 @@ namespace GrasshopperHost
             foreach (var item in menu.Items.OfType<ToolStripMenuItem>())
                 foreach (ToolStripItem subItem in item.DropDownItems)
                 {
-                    clicked.Add($"{item.Text} > {subItem.Text}");
-                    subItem.PerformClick();
+                    try
+                    {
+                        subItem.PerformClick();
+                        clicked.Add($"{item.Text} > {subItem.Text}");
+                    }
+                    catch (Exception ex)
+                    {
+                        clicked.Add($"{item.Text} > {subItem.Text}: {ex.Message}");
+                    }
                 }
             Solve();
             return clicked;

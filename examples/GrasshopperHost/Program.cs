@@ -48,7 +48,7 @@ namespace GrasshopperHost
             host.Solve();
 
             // a mesh on the Top input of the model's default state, where the model has one
-            foreach (var component in new[] { computation, createSavedState })
+            foreach (var component in new GH_Component[] { computation, createSavedState })
                 if (component.Params.Input.FirstOrDefault(p => p.Name == "Top")?.Sources.FirstOrDefault() is Param_Mesh top)
                 {
                     top.SetPersistentData(Quad());
