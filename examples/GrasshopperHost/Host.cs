@@ -8,6 +8,7 @@ using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Special;
 using Rhino;
+using Rhino.Geometry;
 
 namespace GrasshopperHost
 {
@@ -90,6 +91,20 @@ namespace GrasshopperHost
                 }
             Solve();
             return clicked;
+        }
+
+        /// <summary>
+        /// A square mesh of 1 by 1, as a user draws one
+        /// </summary>
+        public static Mesh Quad()
+        {
+            var mesh = new Mesh();
+            mesh.Vertices.Add(0, 0, 0);
+            mesh.Vertices.Add(1, 0, 0);
+            mesh.Vertices.Add(1, 1, 0);
+            mesh.Vertices.Add(0, 1, 0);
+            mesh.Faces.AddFace(0, 1, 2, 3);
+            return mesh;
         }
 
         /// <summary>

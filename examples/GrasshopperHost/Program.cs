@@ -5,7 +5,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Special;
 using Rhino;
-using Rhino.Geometry;
 using SdGhClient.Component;
 using SdGhClient.Component.TaskCapable;
 
@@ -51,7 +50,7 @@ namespace GrasshopperHost
             foreach (var component in new GH_Component[] { computation, createSavedState })
                 if (component.Params.Input.FirstOrDefault(p => p.Name == "Top")?.Sources.FirstOrDefault() is Param_Mesh top)
                 {
-                    top.SetPersistentData(Quad());
+                    top.SetPersistentData(Host.Quad());
                     top.ExpireSolution(true);
                 }
             host.Solve();
@@ -89,17 +88,6 @@ namespace GrasshopperHost
             }
             foreach (var rhinoObject in rhinoDoc.Objects)
                 Console.WriteLine($"  {rhinoObject.Id} {rhinoObject.Geometry.GetType().Name}");
-        }
-
-        private static Mesh Quad()
-        {
-            var mesh = new Mesh();
-            mesh.Vertices.Add(0, 0, 0);
-            mesh.Vertices.Add(1, 0, 0);
-            mesh.Vertices.Add(1, 1, 0);
-            mesh.Vertices.Add(0, 1, 0);
-            mesh.Faces.AddFace(0, 1, 2, 3);
-            return mesh;
         }
 
         private static void Print(GH_ActiveObject docObject)
