@@ -127,7 +127,7 @@ namespace ElviDex.Tests.GhClient
             var created = Assert.Single(Values<ElviDexSavedStateGoo>(CreateState(false), "Saved State")).Value;
 
             Assert.Equal("2", created.Parameters["width"]);
-            Assert.Equal("PRIVATE", created.Visibility);
+            Assert.Equal("private", created.Visibility);
             Assert.Equal(created.Id, Assert.Single(Values<ElviDexSavedStateGoo>(SavedStates(Models(), "mystates", created.Name), "Saved State")).Value.Id);
         }
 
