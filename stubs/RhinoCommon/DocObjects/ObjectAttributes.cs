@@ -21,5 +21,13 @@ namespace Rhino.DocObjects
     public ObjectPlotWeightSource PlotWeightSource { get; set; }
     public int MaterialIndex { get; set; } = -1;
     public ObjectMaterialSource MaterialSource { get; set; }
+
+    /// <summary>A copy with its user strings.</summary>
+    public ObjectAttributes Duplicate()
+    {
+      var copy = (ObjectAttributes)MemberwiseClone();
+      copy.CopyUserStringsFrom(this);
+      return copy;
+    }
   }
 }
