@@ -215,9 +215,9 @@ namespace ElviDex.Public.Grasshopper.Export
                 for (int i = 0, n = lines.Count; i < n; i++)
                 {
                     var l = lines[i];
-                    // The appended terminator is always Environment.NewLine, whatever line ending
-                    // is chosen, so CR or LF output still has it after every line.
-                    if (!l.EndsWith(Environment.NewLine)) l += Environment.NewLine;
+                    // Each line ends with the chosen line ending.
+                    var nl = eol == "CR" ? "\r" : eol == "LF" ? "\n" : "\r\n";
+                    if (!l.EndsWith(nl)) l += nl;
                     sw.Write(l);
                 }
                 sw.Flush();
