@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace ElviDex.Public.SdDtf
+{
+    /// <inheritdoc/>
+    public class SdDtfAsset : ISdDtfAsset
+    {
+        /// <inheritdoc/>
+        public IList<ISdDtfChunk> Chunks { get; } = new List<ISdDtfChunk>();
+    }
+}

@@ -1,0 +1,27 @@
+using ElviDex.Common.Attributes;
+
+namespace ElviDex.Public.SdDtf.Util
+{
+    /// <summary>
+    /// Converts plain values (numbers, integers, booleans, strings, colours, materials) and attributes to their sdTF form and back
+    /// </summary>
+    public interface ISdDtfValueConverter
+    {
+        /// <summary>
+        /// <c>true</c> if the value is a plain value, with its type hint name and JSON value
+        /// </summary>
+        bool TryConvertToJson(object value, out string typeHint, out object json);
+        /// <summary>
+        /// The value of a JSON value of the type hint; the JSON value itself for other type hints
+        /// </summary>
+        object ConvertFromJson(string typeHint, object json);
+        /// <summary>
+        /// The sdTF form of the attributes whose values are plain values, or null for null
+        /// </summary>
+        ISdDtfAttributes ConvertToSdDtfAttributes(ISdObjectAttributes attributes);
+        /// <summary>
+        /// The attributes with plain values (empty for null)
+        /// </summary>
+        ISdObjectAttributes ConvertToSdObjectAttributes(ISdDtfAttributes attributes);
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using ElviDex.Common.Attributes;
+using ElviDex.Public.Material;
+using ElviDex.Public.Rhino.Material;
+using ElviDex.Public.SdDtf.Factory;
+using Newtonsoft.Json.Linq;
+using Rhino.Display;
+
+namespace ElviDex.Public.SdDtf.Util
+{
+    /// <inheritdoc/>
+    public class SdDtfValueConverterSingleton : ISdDtfValueConverter
+    {
+        public ISdDtfComponentFactory ComponentFactory { private get; set; }
+
+        public ISdCommonComponentsFactory SdCommonComponentsFactory { private get; set; }
+
+        public IRhMaterialFactory RhMaterialFactory { private get; set; }
+
+        /// <summary>
+        /// "#" followed by lower-case RRGGBBAA
+        /// </summary>
+        private static string ToHex(Color c) => $"#{c.R:x2}{c.G:x2}{c.B:x2}{c.A:x2}";
+
+        /// <summary>
+        /// Reads RRGGBBAA after "#" or "0x"
+        /// </summary>
+        private static Color FromHex(string text)
+        {
+            var rgba = Convert.ToUInt32(text.Substring(text.StartsWith("#") ? 1 : 2), 16);
+            return Color.FromArgb((int)(rgba & 0xff), (int)(rgba >> 24), (int)(rgba >> 16 & 0xff), (int)(rgba >> 8 & 0xff));
+        }
+
+        /// <inheritdoc/>
+        public bool TryConvertToJson(object value, out string typeHint, out object json)
+        {
+            (typeHint, json) = value switch
+            {
+                double or float => ("double", (object)Convert.ToDouble(value)),
+                int or long => ("int", Convert.ToInt64(value)),
+                bool => ("boolean", value),
+                string => ("string", value),
+                Color color => ("color", ToHex(color)),
+                IMaterial material => ("material", new JObject
+                {
+                    ["color"] = ToHex(material.Color),
+                    ["metalness"] = material.Metalness,
+                    ["transparency"] = material.Transparency
+                }),
+                _ => (null, null)
+            };
+            return typeHint != null;
+        }
+
+        /// <inheritdoc/>
+        public object ConvertFromJson(string typeHint, object json)
+        {
+            switch (typeHint)
+            {
+                case "double":
+                    return Convert.ToDouble(json, CultureInfo.InvariantCulture);
+                case "int":
+                    return Convert.ToInt32(json, CultureInfo.InvariantCulture);
+                case "boolean":
+                    return Convert.ToBoolean(json, CultureInfo.InvariantCulture);
+                case "color":
+                    return FromHex((string)json);
+                case "material":
+                    var material = (JObject)json;
+                    return RhMaterialFactory.CreateFromRhinoDisplayMaterial(new DisplayMaterial
+                    {
+                        Diffuse = FromHex((string)material["color"]),
+                        Shine = (double)material["metalness"],
+                        Transparency = (double)material["transparency"]
+                    });
+                default:
+                    return json;
+            }
+        }
+
+        /// <inheritdoc/>
+        public ISdDtfAttributes ConvertToSdDtfAttributes(ISdObjectAttributes attributes)
+        {
+            if (attributes == null)
+                return null;
+            var result = ComponentFactory.CreateAttributes();
+            foreach (var entry in attributes.UserDictionary)
+            {
+                if (TryConvertToJson(entry.Value, out string typeHint, out object json))
+                    result.Entries[entry.Key] = ComponentFactory.CreateValueDataItem(json, ComponentFactory.CreateTypeHint(typeHint), null);
+            }
+            return result;
+        }
+
+        /// <inheritdoc/>
+        public ISdObjectAttributes ConvertToSdObjectAttributes(ISdDtfAttributes attributes)
+        {
+            var result = new Dictionary<string, object>();
+            foreach (var entry in attributes?.Entries ?? new Dictionary<string, ISdDtfDataItem>())
+            {
+                if (entry.Value.Accessor == null)
+                    result[entry.Key] = ConvertFromJson(entry.Value.TypeHint?.Name, entry.Value.Value);
+            }
+            return SdCommonComponentsFactory.CreateSdObjectAttributes(result);
+        }
+    }
+}
