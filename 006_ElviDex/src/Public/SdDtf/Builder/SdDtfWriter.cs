@@ -106,7 +106,7 @@ namespace ElviDex.Public.SdDtf.Builder
             JObject Item(ISdDtfDataItem item) => Json(("typeHint", TypeHint(item.TypeHint)), ("value", item.Value), ("accessor", Accessor(item.Accessor)),
                 ("attributes", Attributes(item.Attributes)));
             JObject Node(ISdDtfNode node) => Json(("name", node.Name), ("typeHint", TypeHint(node.TypeHint)), ("attributes", Attributes(node.Attributes)),
-                ("nodes", new JArray(node.Nodes.Select(n => IndexOf("nodes", n, () => Node(n))))),
+                ("nodes", node.Nodes.Count == 0 && !(node is ISdDtfChunk) ? null : new JArray(node.Nodes.Select(n => IndexOf("nodes", n, () => Node(n))))),
                 ("items", new JArray(node.Items.Select(i => IndexOf("items", i, () => Item(i))))));
 
             foreach (var chunk in chunks)
