@@ -3,7 +3,7 @@ using ElviDex.Common.Attributes;
 namespace ElviDex.Public.SdDtf.Util
 {
     /// <summary>
-    /// Converts plain values (numbers, integers, booleans, strings, colours, materials) and attributes to their sdTF form and back
+    /// Converts plain values (numbers, integers, booleans, strings, colours, materials), attributes and items to their sdTF form and back
     /// </summary>
     public interface ISdDtfValueConverter
     {
@@ -15,6 +15,10 @@ namespace ElviDex.Public.SdDtf.Util
         /// The value of a JSON value of the type hint; the JSON value itself for other type hints
         /// </summary>
         object ConvertFromJson(string typeHint, object json);
+        /// <summary>
+        /// The object of the item: Rhino geometry read from its 3dm buffer, or the plain value; null if it cannot be read
+        /// </summary>
+        object ReadObject(ISdDtfDataItem item);
         /// <summary>
         /// The sdTF form of the attributes whose values are plain values, or null for null
         /// </summary>

@@ -2,18 +2,29 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using ElviDex.Common.Attributes;
 using ElviDex.Public.Material;
 using ElviDex.Public.Rhino.Material;
+using ElviDex.Public.Rhino.SdDtf.Factory;
 using ElviDex.Public.SdDtf.Factory;
 using Newtonsoft.Json.Linq;
 using Rhino.Display;
+using Rhino.FileIO;
 
 namespace ElviDex.Public.SdDtf.Util
 {
     /// <inheritdoc/>
     public class SdDtfValueConverterSingleton : ISdDtfValueConverter
     {
+        private const string Rhino3dmContentType = "model/vnd.3dm";
+
+        /// <summary>
+        /// The 3dm content of each buffer view, read once and dropped with the view
+        /// </summary>
+        private readonly ConditionalWeakTable<ISdDtfBufferView, File3dm> files = new ConditionalWeakTable<ISdDtfBufferView, File3dm>();
+
         public ISdDtfComponentFactory ComponentFactory { private get; set; }
 
         public ISdCommonComponentsFactory SdCommonComponentsFactory { private get; set; }
@@ -79,6 +90,18 @@ namespace ElviDex.Public.SdDtf.Util
                 default:
                     return json;
             }
+        }
+
+        /// <inheritdoc/>
+        public object ReadObject(ISdDtfDataItem item)
+        {
+            var view = item.Accessor?.BufferView;
+            if (view == null)
+                return ConvertFromJson(item.TypeHint?.Name, item.Value);
+            var file = files.GetValue(view, v => v.ContentType != Rhino3dmContentType || v.Buffer?.Data == null ? null
+                : File3dm.FromByteArray(v.Buffer.Data.Skip((int)v.ByteOffset).Take((int)v.ByteLength).ToArray()));
+            var geometry = Guid.TryParse(item.Accessor.Id, out var id) ? file?.Objects.FindId(id)?.Geometry : null;
+            return geometry is global::Rhino.Geometry.Point point && item.TypeHint?.Name == Rhino3dmSdDtfBufferView.Point3dTypeName ? point.Location : (object)geometry;
         }
 
         /// <inheritdoc/>
