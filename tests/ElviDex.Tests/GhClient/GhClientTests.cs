@@ -78,7 +78,7 @@ namespace ElviDex.Tests.GhClient
         [Fact]
         public void SavedStateInputsAddsAnOutputPerParameterAndFillsItWithTheStatesValue()
         {
-            var inputs = Wire(new ElviDexSavedStateInputsComponent(), CreateState(true).Params.Output[0], "Saved State");
+            var inputs = Wire(new ElviDexSavedStateInputsComponent(), CreateState().Params.Output[0], "Saved State");
 
             Assert.Equal("Width,Legs,Shelves,Label,Finish,Colour,Lamp,Top", string.Join(",", inputs.Params.Output.Select(p => p.Name)));
             Assert.Equal("2", Text(inputs, "Width"));
@@ -90,7 +90,7 @@ namespace ElviDex.Tests.GhClient
         [Fact]
         public void SavedStateOutputsAddsAnOutputPerChunkAndFillsItWithTheComputedData()
         {
-            var outputs = Wire(new ElviDexSavedStateOutputsComponent(), CreateState(true).Params.Output[0], "Saved State");
+            var outputs = Wire(new ElviDexSavedStateOutputsComponent(), CreateState().Params.Output[0], "Saved State");
 
             Assert.Equal("Top mesh,Width,Legs,Shelves,Label,Finish,Colour,Lamp", string.Join(",", outputs.Params.Output.Select(p => p.Name)));
             Assert.Equal("2", Text(outputs, "Width"));
@@ -124,11 +124,14 @@ namespace ElviDex.Tests.GhClient
         [Fact]
         public void CreateSavedStateCreatesTheStateWithTheInputValues()
         {
-            var created = Assert.Single(Values<ElviDexSavedStateGoo>(CreateState(false), "Saved State")).Value;
+            var create = Create(NewName(), Models("bookmarked"));
+            Set(create, "Height", 3);
+            host.Press(create);
 
-            Assert.Equal("2", created.Parameters["width"]);
+            var created = Assert.Single(Values<ElviDexSavedStateGoo>(create, "Saved State")).Value;
+            Assert.Equal("3", created.Parameters["height"]);
             Assert.Equal("private", created.Visibility);
-            Assert.Equal(created.Id, Assert.Single(Values<ElviDexSavedStateGoo>(SavedStates(Models(), "mystates", created.Name), "Saved State")).Value.Id);
+            Assert.Equal(created.Id, Assert.Single(Values<ElviDexSavedStateGoo>(SavedStates(Models("bookmarked"), "mystates", created.Name), "Saved State")).Value.Id);
         }
 
         /// <summary>G8</summary>
@@ -160,7 +163,7 @@ namespace ElviDex.Tests.GhClient
         [Fact]
         public void BakeAddsTheOutputsGeometryToTheDocument()
         {
-            var state = CreateState(true).Params.Output[0];
+            var state = CreateState().Params.Output[0];
             var computation = Wire(new ElviDexComputationComponent(), Models().Params.Output[0]);
             Set(computation, "Top", Host.Quad());
             host.Press(computation);
@@ -291,14 +294,14 @@ namespace ElviDex.Tests.GhClient
         }
 
         /// <summary>
-        /// A new private saved state of the table with Width 2 and, if asked, a mesh on Top.
+        /// A new saved state of the table with Width 2 and a mesh on Top; of the organization, so that the table's lists
+        /// of private and public states stay as seeded.
         /// </summary>
-        private ElviDexCreateSavedStateComponent CreateState(bool mesh)
+        private ElviDexCreateSavedStateComponent CreateState()
         {
-            var create = Create(NewName(), Models());
+            var create = Create(NewName(), Models(), "organization");
             Set(create, "Width", 2.0);
-            if (mesh)
-                Set(create, "Top", Host.Quad());
+            Set(create, "Top", Host.Quad());
             host.Press(create);
             return create;
         }
