@@ -13,7 +13,8 @@ namespace GrasshopperHost
     /// <summary>
     /// Places the Grasshopper plug-in's components on a new document, wires and solves them, prints their outputs,
     /// clicks the items of the Model and Saved State parameters' menus and bakes.
-    /// Options: --category, --filter, --limit, --name (of the saved state to create), --visibility, --active.
+    /// Options: --category, --filter, --limit (of List Models), --name (of the saved state to create, which List Saved
+    /// States looks for), --visibility, --active.
     /// </summary>
     internal static class Program
     {
@@ -42,6 +43,7 @@ namespace GrasshopperHost
             ((Param_String)Host.Input(listModels, "Filter")).SetPersistentData(options["filter"]);
             ((Param_Integer)Host.Input(listModels, "Limit")).SetPersistentData(int.Parse(options["limit"]));
             ((Param_String)Host.Input(createSavedState, "Name")).SetPersistentData(options["name"]);
+            ((Param_String)Host.Input(listSavedStates, "Filter")).SetPersistentData(options["name"]);
             host.Select(listModels, "Category", options["category"]);
             host.Select(createSavedState, "Visibility", options["visibility"]);
             host.Solve();
