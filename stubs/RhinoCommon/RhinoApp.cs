@@ -1,4 +1,4 @@
-// Stand-in for the Rhino host (RhinoCommon): the application, its command line (standard output) and its one UI thread.
+// Stand-in for the Rhino host (RhinoCommon): the application, its command line (standard output, scripts running commands) and its one UI thread.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -37,6 +37,14 @@ namespace Rhino
     public static void InvokeOnUiThread(Delegate method, params object[] args)
     {
       UiQueue.Add(() => method.DynamicInvoke(args));
+    }
+
+    /// <summary>Runs the command that the script names on the active document, in the caller's thread; echo prints the script.</summary>
+    public static bool RunScript(string script, bool echo)
+    {
+      if (echo)
+        WriteLine(script);
+      return Commands.Command.Run(script.Trim(), RhinoDoc.ActiveDoc, Commands.RunMode.Scripted);
     }
   }
 }

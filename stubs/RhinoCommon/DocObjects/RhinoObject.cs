@@ -17,5 +17,6 @@ namespace Rhino.DocObjects
     public RhinoDoc Document { get; }
     public GeometryBase Geometry { get; }
     public ObjectAttributes Attributes { get; set; }
+    internal bool Selected { get; set; }
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Rhino host (RhinoCommon): the objects of a document.
+// Stand-in for the Rhino host (RhinoCommon): the objects of a document and their selection.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +32,20 @@ namespace Rhino.DocObjects.Tables
     public RhinoObject FindId(Guid id)
     {
       return objects.FirstOrDefault(o => o.Id == id);
+    }
+
+    /// <summary>Selects the object; false if there is none with that id.</summary>
+    public bool Select(Guid objectId)
+    {
+      var obj = FindId(objectId);
+      if (obj != null)
+        obj.Selected = true;
+      return obj != null;
+    }
+
+    public IEnumerable<RhinoObject> GetSelectedObjects(bool includeLights, bool includeGrips)
+    {
+      return objects.Where(o => o.Selected).ToList();
     }
 
     /// <summary>Deletes the objects with the given ids and returns how many were deleted.</summary>

@@ -1,0 +1,10 @@
+namespace ElviDex.Public.Model
+{
+    /// <summary>
+    /// How the data of a parameter is structured
+    /// </summary>
+    public enum ParamDataStructure
+    {
+        None
+    }
+}
