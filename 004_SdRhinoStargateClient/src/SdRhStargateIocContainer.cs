@@ -44,8 +44,10 @@ namespace SdRhinoStargateClient
 			"SdTfSdPublicInterfaces",
 			"SdTfSdPublicLib",
 
+			"ElviDex",
 			"ElviDexSDK",
 			"ElviDexSDK.SdTf",
+			"ElviDexPublicRhinoSdDtfBuilder",
 		};
 
 		/// <summary>

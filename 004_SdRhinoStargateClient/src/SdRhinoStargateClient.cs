@@ -1,7 +1,6 @@
 using Rhino;
 using Rhino.PlugIns;
 using ElviDex.Public.Rhino.Ui;
-using ElviDex.Public.Plugin;
 using SdRhinoStargateClient.Service;
 using SdRhinoStargateClient.Service.Interfaces;
 using ElviDex.Public.Rhino;

@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Runtime.Versioning;
 using ElviDex.Public.Logging;
-using ElviDex.Public.Rhino.Sd;
 using SdRhinoStargateClient.Service;
 using ElviDex.Common.Rhino.Logging;
 using System.Runtime.InteropServices;
