@@ -1,4 +1,4 @@
-// Stand-in for the ElviDex geometry backend: sessions with the seed's parameter and output definitions, and a computation that echoes its inputs as sdTF.
+// Stand-in for the ElviDex geometry backend: sessions with the seed's parameter and output definitions, and a computation that echoes its inputs as sdTF (chunks named by their id, with their display name as attribute).
 using System.Globalization;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -153,6 +153,7 @@ namespace ElviDexServer
                     {
                         AddValueChunk(sdtf, Text(chunk["id"]), parameter, value);
                     }
+                    NameChunk(sdtf, Text(chunk["id"]), Text(chunk["name"]));
                 }
 
                 var output = outputDefinition.DeepClone().AsObject();
@@ -178,6 +179,16 @@ namespace ElviDexServer
                 "stringlist" => ("string", JsonValue.Create(Text(parameter["choices"][int.Parse(value)]))),
                 _ => ("string", JsonValue.Create(value))
             };
+            var hint = TypeHint(sdtf, typeHint);
+            var items = sdtf["items"].AsArray();
+            items.Add(new JsonObject { ["typeHint"] = hint, ["value"] = item });
+            var nodes = sdtf["nodes"].AsArray();
+            nodes.Add(new JsonObject { ["name"] = "[0]", ["typeHint"] = hint, ["items"] = new JsonArray(items.Count - 1) });
+            sdtf["chunks"].AsArray().Add(new JsonObject { ["name"] = name, ["typeHint"] = hint, ["nodes"] = new JsonArray(nodes.Count - 1), ["items"] = new JsonArray() });
+        }
+
+        private static int TypeHint(JsonObject sdtf, string typeHint)
+        {
             var typeHints = sdtf["typeHints"].AsArray();
             var hint = typeHints.Select(t => Text(t["name"])).ToList().IndexOf(typeHint);
             if (hint < 0)
@@ -185,11 +196,20 @@ namespace ElviDexServer
                 typeHints.Add(new JsonObject { ["name"] = typeHint });
                 hint = typeHints.Count - 1;
             }
-            var items = sdtf["items"].AsArray();
-            items.Add(new JsonObject { ["typeHint"] = hint, ["value"] = item });
-            var nodes = sdtf["nodes"].AsArray();
-            nodes.Add(new JsonObject { ["name"] = "[0]", ["typeHint"] = hint, ["items"] = new JsonArray(items.Count - 1) });
-            sdtf["chunks"].AsArray().Add(new JsonObject { ["name"] = name, ["typeHint"] = hint, ["nodes"] = new JsonArray(nodes.Count - 1), ["items"] = new JsonArray() });
+            return hint;
+        }
+
+        /// <summary>
+        /// Gives the chunk of that id its display name as the attribute "name".
+        /// </summary>
+        private static void NameChunk(JsonObject sdtf, string id, string name)
+        {
+            var chunk = sdtf["chunks"].AsArray().FirstOrDefault(c => Text(c["name"]) == id);
+            if (chunk == null)
+                return;
+            var attributes = (sdtf["attributes"] ??= new JsonArray()).AsArray();
+            attributes.Add(new JsonObject { ["name"] = new JsonObject { ["typeHint"] = TypeHint(sdtf, "string"), ["value"] = name } });
+            chunk["attributes"] = attributes.Count - 1;
         }
 
         /// <summary>

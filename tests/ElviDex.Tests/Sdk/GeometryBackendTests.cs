@@ -89,7 +89,7 @@ namespace ElviDex.Tests.Sdk
             Assert.Equal("4", await ChunkValue(sdk, context, result, "out-size", "chunk-legs"));
             Assert.Equal("walnut", await ChunkValue(sdk, context, result, "out-look", "chunk-finish"));
             Assert.Equal("False", await ChunkValue(sdk, context, result, "out-look", "chunk-lamp"));
-            Assert.Equal("mesh-data", await ChunkValue(sdk, context, result, "out-top", "chunk-top"));
+            Assert.Equal("mesh-data", await ChunkValue(sdk, context, result, "out-top", "5f0c8a42-7d1e-4b7a-9c3e-2a6b1d8e4f90"));
         }
 
         [Fact]

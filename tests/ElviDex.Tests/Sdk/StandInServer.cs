@@ -5,9 +5,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using ElviDex.SDK;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ElviDex.Tests.Sdk
@@ -61,6 +65,19 @@ namespace ElviDex.Tests.Sdk
         /// The container over the core library and the SDK, as the plug-ins build it
         /// </summary>
         public IIocContainer Container { get; } = Initializer.InitializeContainer(typeof(StandInServer).Assembly, new List<string> { "ElviDex", "ElviDexSDK" }, null, null, true);
+
+        /// <summary>
+        /// Sends a Stargate command to the client through the stand-in's HTTP endpoint; gives the answer
+        /// </summary>
+        public async Task<(HttpStatusCode, JToken)> SendCommand(string clientId, string type, string body)
+        {
+            using (var http = new HttpClient())
+            {
+                var response = await http.PostAsync($"{Url}/stargate/clients/{clientId}/commands/{type}",
+                    new StringContent(body, Encoding.UTF8, "application/json"));
+                return (response.StatusCode, JToken.Parse(await response.Content.ReadAsStringAsync()));
+            }
+        }
 
         public void Dispose()
         {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using ElviDex.SDK.Stargate;
 using ElviDex.SDK.Stargate.Commands.Interfaces;
@@ -58,16 +56,6 @@ namespace ElviDex.Tests.Sdk
             return (client, id);
         }
 
-        private async Task<(HttpStatusCode, JToken)> Post(string clientId, string type, string body)
-        {
-            using (var http = new HttpClient())
-            {
-                var response = await http.PostAsync($"{server.Url}/stargate/clients/{clientId}/commands/{type}",
-                    new StringContent(body, Encoding.UTF8, "application/json"));
-                return (response.StatusCode, JToken.Parse(await response.Content.ReadAsStringAsync()));
-            }
-        }
-
         [Fact]
         public async Task CommandPostedForARegisteredClientIsAnsweredByItsHandler()
         {
@@ -77,7 +65,7 @@ namespace ElviDex.Tests.Sdk
                 var listed = JArray.Parse(await new WebClient().DownloadStringTaskAsync(server.Url + "/stargate/clients"));
                 Assert.Contains(id, listed.Values<string>());
 
-                var (status, reply) = await Post(id, "BakeData",
+                var (status, reply) = await server.SendCommand(id, "BakeData",
                     "{\"model\":{\"id\":\"m1\"},\"parameters\":[{\"id\":\"p1\",\"stringValue\":\"3\"}],\"output\":{\"id\":\"o1\",\"chunk\":{\"name\":\"c\"}}}");
 
                 Assert.Equal(HttpStatusCode.OK, status);
@@ -94,7 +82,7 @@ namespace ElviDex.Tests.Sdk
             var (client, id) = await Connect();
             using (client)
             {
-                var (status, reply) = await Post(unknownClient ? "nobody" : id, type, "{}");
+                var (status, reply) = await server.SendCommand(unknownClient ? "nobody" : id, type, "{}");
 
                 Assert.Equal(expectedStatus, status);
                 Assert.Contains(expectedMessage, (string)reply["message"]);
