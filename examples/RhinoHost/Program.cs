@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using Rhino;
 using Rhino.Commands;
 using Rhino.FileIO;
@@ -38,20 +37,10 @@ namespace RhinoHost
 
             RhinoApp.RunScript("ElviDex", true);
 
-            var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) =>
+            // Ctrl+C ends the process.
+            while (Console.ReadLine() != null)
             {
-                e.Cancel = true;
-                stop.Set();
-            };
-            new Thread(() =>
-            {
-                while (Console.ReadLine() != null)
-                {
-                }
-                stop.Set();
-            }) { IsBackground = true }.Start();
-            stop.Wait();
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using ElviDex.Common.Attributes;
 using ElviDex.Public.Pipeline;
+using ElviDex.Public.SdDtf.Util;
 using ElviDex.SDK;
 using ElviDex.SDK.GeometryBackend;
 using ElviDex.SDK.PlatformBackend;
@@ -15,6 +16,7 @@ namespace SdRhinoStargateClient.Service.Interfaces
         IPlatformClient PlatformClient { get; }
         IGeometryBackendClient GeometryBackendClient { get; }
         IGeometryBackendContextCache GeometryBackendContextCache { get; }
+        ISdtfUtils SdtfUtils { get; }
         IPlatformPipeline PlatformPipeline { get; }
         ISdCommonComponentsFactory SdCommonComponentsFactory { get; }
     }
