@@ -1,12 +1,18 @@
 using System.Collections.Generic;
+using Color = System.Drawing.Color;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using ElviDex.Common.Attributes;
+using ElviDex.Common.Container;
+using ElviDex.Public.SdDtf.Builder;
+using ElviDex.SDK.GeometryBackend;
 using ElviDex.Tests.Sdk;
 using Newtonsoft.Json.Linq;
 using Rhino;
+using Rhino.DocObjects;
 using Rhino.Geometry;
 using SdRhinoStargateClient;
 using Xunit;
@@ -21,6 +27,9 @@ namespace ElviDex.Tests.Rhino
     [Collection(StandInServerCollection.Name)]
     public class RhinoPlugInTests
     {
+        private const string TopChunk = "5f0c8a42-7d1e-4b7a-9c3e-2a6b1d8e4f90";
+        private static readonly IIocContainer SdtfContainer = Initializer.InitializeContainer(
+            typeof(ISdDtfWriter).Assembly, new List<string> { "ElviDexPublicRhinoSdDtfBuilder" }, null, null, true);
         private static string clientId;
         private readonly StandInServer server;
 
@@ -49,6 +58,45 @@ namespace ElviDex.Tests.Rhino
         {
             return PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateSdObjectAttributes(
                 new Dictionary<string, object> { { "name", name }, { "nestedLayer", layer } });
+        }
+
+        private static ISdObjectAttributes TopAttributes()
+        {
+            return PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateSdObjectAttributes(new Dictionary<string, object>
+                { { "name", "Top" }, { "nestedLayer", "Site::Tops" }, { "color", Color.Red }, { "plotWeight", 0.5 }, { "finish", "oak" } });
+        }
+
+        private static Mesh Quad()
+        {
+            var mesh = new Mesh();
+            mesh.Vertices.Add(0.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 1.0, 0.0);
+            mesh.Faces.AddFace(0, 1, 2);
+            return mesh;
+        }
+
+        /// <summary>
+        /// Uploads an sdTF asset of the objects, each with the attributes of a table top, for the parameter "top" of m1; its id
+        /// </summary>
+        private static async Task<string> UploadTop(params object[] objects)
+        {
+            var writer = SdtfContainer.Resolve<ISdDtfWriter>();
+            var node = writer.AddNode(writer.AddChunk("top", null), "[0]", null);
+            foreach (var obj in objects)
+                writer.AddItem(node, obj, TopAttributes());
+            var top = new ParameterData("top", null) { SdtfStream = writer.Write() };
+            var facade = PlugIn.Instance.Facade;
+            await facade.GeometryBackendClient.UploadSdtfAsset(await facade.GeometryBackendContextCache.GetContextAsync("m1", false), new[] { top });
+            return top.AssetId;
+        }
+
+        private static string BakeData(string asset, string output, string chunkId, string chunkName)
+        {
+            return new JObject
+            {
+                ["model"] = new JObject { ["id"] = "m1" },
+                ["parameters"] = new JArray(new JObject { ["id"] = "top", ["stringValue"] = asset }),
+                ["output"] = new JObject { ["id"] = output, ["chunk"] = new JObject { ["id"] = chunkId, ["name"] = chunkName } }
+            }.ToString();
         }
 
         [Fact]
@@ -103,6 +151,80 @@ namespace ElviDex.Tests.Rhino
 
             Assert.Equal(parameters, string.Join(",", reply["getParameterIds"]));
             Assert.Equal(outputs, string.Join(",", reply["bakeOutputIds"]));
+        }
+
+        [Theory]
+        [InlineData(TopChunk, null)]
+        [InlineData(null, "Top mesh")]
+        public async Task BakeDataBakesTheChunkWithItsAttributes(string chunkId, string chunkName)
+        {
+            var reply = await Send("BakeData", BakeData(await UploadTop(Quad()), "out-top", chunkId, chunkName));
+
+            Assert.Equal("{\"count\":1,\"result\":\"SUCCESS\",\"message\":null}", reply["info"].ToString(Newtonsoft.Json.Formatting.None));
+            var doc = RhinoDoc.ActiveDoc;
+            var top = doc.Objects.Single().Attributes;
+            Assert.Equal(("Top", "Site::Tops", Color.Red.ToArgb(), 0.5, "oak"),
+                (top.Name, doc.Layers[top.LayerIndex].FullPath, top.ObjectColor.ToArgb(), top.PlotWeight, top.GetUserString("finish")));
+        }
+
+        [Theory]
+        [InlineData("out-nope", TopChunk, null, true, "An output with id out-nope does not exist for model m1.")]
+        [InlineData("out-top", "nope", null, true, "Chunk id 'nope' not found in output 'out-top'.")]
+        [InlineData("out-top", null, "nope", true, "Chunk name 'nope' not found in output 'out-top'.")]
+        [InlineData("out-top", null, null, true, "Baking of all chunks not implemented yet. Please specify a chunk id or name.")]
+        [InlineData("out-top", TopChunk, null, false, "Chunk id " + TopChunk + " not found in the sdTF asset for output out-top version ")]
+        [InlineData("out-top", null, "Top mesh", false, "Chunk name Top mesh not found in the sdTF asset for output out-top version ")]
+        public async Task BakeDataOfAnUnknownOutputOrChunkRepliesTheError(string output, string chunkId, string chunkName, bool uploaded, string expected)
+        {
+            var reply = await Send("BakeData", BakeData(uploaded ? await UploadTop(Quad()) : "", output, chunkId, chunkName), HttpStatusCode.BadGateway);
+
+            Assert.StartsWith(expected, (string)reply["message"]);
+            Assert.Empty(RhinoDoc.ActiveDoc.Objects);
+        }
+
+        [Theory]
+        [InlineData(true, "{\"count\":1,\"result\":\"SUCCESS\",\"message\":\"An object of type Double in " + TopChunk + " cannot be baked. 1 out of 2 items could be baked.\"}")]
+        [InlineData(false, "{\"count\":0,\"result\":\"FAILED\",\"message\":\"An object of type Double in " + TopChunk + " cannot be baked. No items could be baked.\"}")]
+        public async Task BakeDataOfObjectsThatCannotBeBakedRepliesWhatWasBaked(bool withMesh, string expected)
+        {
+            var asset = await UploadTop(withMesh ? new object[] { Quad(), 2.5 } : new object[] { 2.5 });
+
+            var reply = await Send("BakeData", BakeData(asset, "out-top", TopChunk, null));
+
+            Assert.Equal(expected, reply["info"].ToString(Newtonsoft.Json.Formatting.None));
+            Assert.Equal(withMesh ? 1 : 0, RhinoDoc.ActiveDoc.Objects.Count);
+        }
+
+        [Fact]
+        public async Task GetDataUploadsTheSelectedObjectsOfTheParametersType()
+        {
+            var doc = RhinoDoc.ActiveDoc;
+            var layer = doc.Layers.Add("Tops", Color.Blue);
+            doc.Objects.Select(doc.Objects.Add(Quad(), new ObjectAttributes { Name = "Top", LayerIndex = layer }));
+            doc.Objects.Select(doc.Objects.Add(new Point(new Point3d(1, 2, 3)), null));
+            doc.Objects.Add(Quad(), null);
+
+            var asset = (string)(await Send("GetData", "{\"model\":{\"id\":\"m1\"},\"parameter\":{\"id\":\"top\"}}"))["assetId"];
+
+            var facade = PlugIn.Instance.Facade;
+            var context = await facade.GeometryBackendContextCache.GetContextAsync("m1", false);
+            var result = await facade.GeometryBackendClient.ComputeOutputs(context, new[] { new ParameterData("top", asset) });
+            var stream = await facade.GeometryBackendClient.GetAllOutputAssetsForFormat(context, result, "sdtf").Single(a => a.OutputId == "out-top").GetStream();
+            Assert.True(facade.SdtfUtils.CreateChunkWrappers(new[] { stream }).Single().TryGetValues<Mesh>(out var tops));
+            var top = Assert.Single(tops);
+            Assert.True(top.Attributes.TryGetValue("name", out string name) && name == "Top");
+            Assert.True(top.Attributes.TryGetValue("layer", out string layerName) && layerName == "Tops");
+            Assert.True(top.Attributes.TryGetValue("color", out Color color) && color.ToArgb() == Color.Blue.ToArgb());
+        }
+
+        [Theory]
+        [InlineData("top", "No object of type mesh is selected.")]
+        [InlineData("width", "Model m1 has no parameter width that this client can get data for.")]
+        public async Task GetDataWithoutObjectsToGetRepliesTheError(string parameter, string expected)
+        {
+            var reply = await Send("GetData", $"{{\"model\":{{\"id\":\"m1\"}},\"parameter\":{{\"id\":\"{parameter}\"}}}}", HttpStatusCode.BadGateway);
+
+            Assert.Equal(expected, (string)reply["message"]);
         }
 
         private static IAttributeInclusionSettings AllAttributes()
