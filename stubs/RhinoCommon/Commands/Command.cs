@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 
 namespace Rhino.Commands
 {
-  public enum Result { Success = 0, Cancel = 1, Failure = 3 }
+  public enum Result { Success = 0, Failure = 3 }
   public enum RunMode { Interactive = 0, Scripted = 1 }
 
   [Flags]
