@@ -29,7 +29,7 @@ namespace ElviDex.Tests.SdDtf
         private static ISdObjectAttributes Attributes(params (string Key, object Value)[] entries) =>
             new SdObjectAttributes(entries.ToDictionary(e => e.Key, e => e.Value));
 
-        private static Mesh Quad()
+        internal static Mesh Quad()
         {
             var mesh = new Mesh();
             mesh.Vertices.Add(0.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 1.0, 0.0); mesh.Vertices.Add(0.0, 1.0, 0.0);
