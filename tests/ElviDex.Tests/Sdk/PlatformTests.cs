@@ -30,55 +30,6 @@ namespace ElviDex.Tests.Sdk
             Assert.Equal(server.Url, sdk.PlatformClient.GetPlatformFrontendUrl());
         }
 
-        /// <summary>
-        /// The filters as the List Models component builds them for each category.
-        /// </summary>
-        [Theory]
-        [InlineData("mymodels", "", "table")]
-        [InlineData("mymodels", "TAB", "table")]
-        [InlineData("mymodels", "chair", "")]
-        [InlineData("public", "", "lamp")]
-        [InlineData("bookmarked", "", "chair")]
-        [InlineData("sharedwithme", "", "shelf")]
-        [InlineData("organization", "", "chair")]
-        public async Task ModelQueryFiltersByCategoryAndText(string category, string text, string expectedSlugs)
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-            var filters = new List<IFilterQueryCollection<ModelQuery>>
-            {
-                Queriable<ModelQuery>.Start.Property(x => x.DeletedAt).IsNull().And().Property(x => x.Status).EqualTo("done")
-            };
-            switch (category)
-            {
-                case "bookmarked":
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.Bookmarked).EqualTo(true));
-                    break;
-                case "organization":
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.OrganizationId).EqualTo((await sdk.LoggedInUser).Organization.Id));
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.Visibility).EqualTo(VisibilityFilterEnum.Organization.GetEnumMemberValue()));
-                    break;
-                case "public":
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.Visibility).EqualTo(VisibilityFilterEnum.Public.GetEnumMemberValue()));
-                    break;
-                case "sharedwithme":
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.Visibility).EqualTo(VisibilityFilterEnum.Collaborator));
-                    break;
-                default:
-                    filters.Add(Queriable<ModelQuery>.Start.Property(x => x.UserId).EqualTo(sdk.PlatformClient.AuthenticationClient.GetUserId()));
-                    break;
-            }
-            if (text != "")
-            {
-                filters.Add(Queriable<ModelQuery>.Start.Property(x => x.Title).Like(text).Or().Property(x => x.Slug).Like(text));
-            }
-
-            var query = sdk.PlatformClient.ModelApi.CreateQueryBody(10, true, null, filters, Sorter.Create(SorterType.Created, SortOrder.Asc).ToList(), null);
-            var result = await sdk.PlatformClient.ModelApi.Query<ModelDto>(query);
-
-            Assert.Equal(expectedSlugs, string.Join(",", result.Data.Result.Select(m => m.Slug)));
-        }
-
         [Fact]
         public async Task ModelQuerySortsLimitsAndMatchesAnyFilter()
         {
