@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ElviDex.SDK.PlatformBackend;
 using ElviDex.SDK.PlatformBackend.DTO;
-using ElviDex.SDK.Util;
 using Newtonsoft.Json;
 using Xunit;
 
