@@ -4,24 +4,24 @@ using Rhino.Render;
 
 namespace Rhino.DocObjects
 {
-  public class Material
-  {
-    /// <summary>A new material with the default values.</summary>
-    public static Material DefaultMaterial => new Material();
-
-    public int Index { get; internal set; } = -1;
-    public Color DiffuseColor { get; set; } = Color.FromArgb(128, 128, 128);
-    public Color EmissionColor { get; set; } = Color.Black;
-    public Color SpecularColor { get; set; } = Color.White;
-    public double Shine { get; set; }
-    public double Transparency { get; set; }
-
-    /// <summary>A render material made from the current values of this material.</summary>
-    public RenderMaterial RenderMaterial => RenderMaterial.CreateBasicMaterial(this, null);
-
-    internal Material Duplicate()
+    public class Material
     {
-      return (Material)MemberwiseClone();
+        /// <summary>A new material with the default values.</summary>
+        public static Material DefaultMaterial => new Material();
+
+        public int Index { get; internal set; } = -1;
+        public Color DiffuseColor { get; set; } = Color.FromArgb(128, 128, 128);
+        public Color EmissionColor { get; set; } = Color.Black;
+        public Color SpecularColor { get; set; } = Color.White;
+        public double Shine { get; set; }
+        public double Transparency { get; set; }
+
+        /// <summary>A render material made from the current values of this material.</summary>
+        public RenderMaterial RenderMaterial => RenderMaterial.CreateBasicMaterial(this, null);
+
+        internal Material Duplicate()
+        {
+            return (Material)MemberwiseClone();
+        }
     }
-  }
 }

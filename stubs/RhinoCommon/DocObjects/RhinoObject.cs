@@ -4,19 +4,19 @@ using Rhino.Geometry;
 
 namespace Rhino.DocObjects
 {
-  public class RhinoObject
-  {
-    internal RhinoObject(RhinoDoc document, GeometryBase geometry, ObjectAttributes attributes)
+    public class RhinoObject
     {
-      Document = document;
-      Geometry = geometry;
-      Attributes = attributes;
-    }
+        internal RhinoObject(RhinoDoc document, GeometryBase geometry, ObjectAttributes attributes)
+        {
+            Document = document;
+            Geometry = geometry;
+            Attributes = attributes;
+        }
 
-    public Guid Id { get; } = Guid.NewGuid();
-    public RhinoDoc Document { get; }
-    public GeometryBase Geometry { get; }
-    public ObjectAttributes Attributes { get; set; }
-    internal bool Selected { get; set; }
-  }
+        public Guid Id { get; } = Guid.NewGuid();
+        public RhinoDoc Document { get; }
+        public GeometryBase Geometry { get; }
+        public ObjectAttributes Attributes { get; set; }
+        internal bool Selected { get; set; }
+    }
 }

@@ -3,24 +3,24 @@ using Rhino.Runtime;
 
 namespace Rhino.Geometry
 {
-  public abstract class GeometryBase : CommonObject
-  {
-    /// <summary>A copy of this geometry with its user strings; types holding lists copy them too.</summary>
-    public virtual GeometryBase Duplicate()
+    public abstract class GeometryBase : CommonObject
     {
-      var copy = (GeometryBase)MemberwiseClone();
-      copy.CopyUserStringsFrom(this);
-      return copy;
-    }
+        /// <summary>A copy of this geometry with its user strings; types holding lists copy them too.</summary>
+        public virtual GeometryBase Duplicate()
+        {
+            var copy = (GeometryBase)MemberwiseClone();
+            copy.CopyUserStringsFrom(this);
+            return copy;
+        }
 
-    public virtual bool Transform(Transform xform)
-    {
-      return false;
-    }
+        public virtual bool Transform(Transform xform)
+        {
+            return false;
+        }
 
-    public virtual BoundingBox GetBoundingBox(bool accurate)
-    {
-      return BoundingBox.Empty;
+        public virtual BoundingBox GetBoundingBox(bool accurate)
+        {
+            return BoundingBox.Empty;
+        }
     }
-  }
 }

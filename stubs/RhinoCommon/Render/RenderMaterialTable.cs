@@ -4,21 +4,21 @@ using System.Collections.Generic;
 
 namespace Rhino.Render
 {
-  public class RenderMaterialTable : IEnumerable<RenderMaterial>
-  {
-    private readonly List<RenderMaterial> materials = new List<RenderMaterial>();
-
-    public int Count => materials.Count;
-
-    public bool Add(RenderMaterial material)
+    public class RenderMaterialTable : IEnumerable<RenderMaterial>
     {
-      if (material == null || materials.Contains(material))
-        return false;
-      materials.Add(material);
-      return true;
-    }
+        private readonly List<RenderMaterial> materials = new List<RenderMaterial>();
 
-    public IEnumerator<RenderMaterial> GetEnumerator() => materials.GetEnumerator();
-    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-  }
+        public int Count => materials.Count;
+
+        public bool Add(RenderMaterial material)
+        {
+            if (material == null || materials.Contains(material))
+                return false;
+            materials.Add(material);
+            return true;
+        }
+
+        public IEnumerator<RenderMaterial> GetEnumerator() => materials.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
 }

@@ -3,36 +3,36 @@ using System.Collections.Specialized;
 
 namespace Rhino.Runtime
 {
-  public abstract class CommonObject
-  {
-    private NameValueCollection userStrings = new NameValueCollection();
-
-    /// <summary>Sets a user string; a null value removes the key.</summary>
-    public bool SetUserString(string key, string value)
+    public abstract class CommonObject
     {
-      if (string.IsNullOrEmpty(key))
-        return false;
-      if (value == null)
-        userStrings.Remove(key);
-      else
-        userStrings[key] = value;
-      return true;
-    }
+        private NameValueCollection userStrings = new NameValueCollection();
 
-    public string GetUserString(string key)
-    {
-      return userStrings[key];
-    }
+        /// <summary>Sets a user string; a null value removes the key.</summary>
+        public bool SetUserString(string key, string value)
+        {
+            if (string.IsNullOrEmpty(key))
+                return false;
+            if (value == null)
+                userStrings.Remove(key);
+            else
+                userStrings[key] = value;
+            return true;
+        }
 
-    /// <summary>A copy of all user strings.</summary>
-    public NameValueCollection GetUserStrings()
-    {
-      return new NameValueCollection(userStrings);
-    }
+        public string GetUserString(string key)
+        {
+            return userStrings[key];
+        }
 
-    protected void CopyUserStringsFrom(CommonObject other)
-    {
-      userStrings = new NameValueCollection(other.userStrings);
+        /// <summary>A copy of all user strings.</summary>
+        public NameValueCollection GetUserStrings()
+        {
+            return new NameValueCollection(userStrings);
+        }
+
+        protected void CopyUserStringsFrom(CommonObject other)
+        {
+            userStrings = new NameValueCollection(other.userStrings);
+        }
     }
-  }
 }

@@ -4,23 +4,23 @@ using System.Collections.Generic;
 
 namespace Rhino.DocObjects.Tables
 {
-  public class MaterialTable : IEnumerable<Material>
-  {
-    private readonly List<Material> materials = new List<Material>();
-
-    public int Count => materials.Count;
-
-    public Material this[int index] => materials[index];
-
-    /// <summary>Adds the material and returns its index.</summary>
-    public int Add(Material material)
+    public class MaterialTable : IEnumerable<Material>
     {
-      material.Index = materials.Count;
-      materials.Add(material);
-      return material.Index;
-    }
+        private readonly List<Material> materials = new List<Material>();
 
-    public IEnumerator<Material> GetEnumerator() => materials.GetEnumerator();
-    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-  }
+        public int Count => materials.Count;
+
+        public Material this[int index] => materials[index];
+
+        /// <summary>Adds the material and returns its index.</summary>
+        public int Add(Material material)
+        {
+            material.Index = materials.Count;
+            materials.Add(material);
+            return material.Index;
+        }
+
+        public IEnumerator<Material> GetEnumerator() => materials.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
 }

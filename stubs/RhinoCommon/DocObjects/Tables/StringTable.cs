@@ -3,23 +3,23 @@ using System.Collections.Generic;
 
 namespace Rhino.DocObjects.Tables
 {
-  public class StringTable
-  {
-    private readonly Dictionary<string, string> strings = new Dictionary<string, string>();
-
-    public int Count => strings.Count;
-
-    /// <summary>Sets the value and returns the previous one (null when there was none).</summary>
-    public string SetString(string section, string entry, string value)
+    public class StringTable
     {
-      var previous = GetValue(section, entry);
-      strings[section + "\\" + entry] = value;
-      return previous;
-    }
+        private readonly Dictionary<string, string> strings = new Dictionary<string, string>();
 
-    public string GetValue(string section, string entry)
-    {
-      return strings.TryGetValue(section + "\\" + entry, out var value) ? value : null;
+        public int Count => strings.Count;
+
+        /// <summary>Sets the value and returns the previous one (null when there was none).</summary>
+        public string SetString(string section, string entry, string value)
+        {
+            var previous = GetValue(section, entry);
+            strings[section + "\\" + entry] = value;
+            return previous;
+        }
+
+        public string GetValue(string section, string entry)
+        {
+            return strings.TryGetValue(section + "\\" + entry, out var value) ? value : null;
+        }
     }
-  }
 }

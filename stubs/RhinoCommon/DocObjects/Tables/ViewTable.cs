@@ -3,8 +3,8 @@ using Rhino.Display;
 
 namespace Rhino.DocObjects.Tables
 {
-  public class ViewTable
-  {
-    public RhinoView ActiveView { get; } = new RhinoView();
-  }
+    public class ViewTable
+    {
+        public RhinoView ActiveView { get; } = new RhinoView();
+    }
 }
