@@ -23,16 +23,14 @@ namespace Rhino.Commands
 
     public class CommandEventArgs : EventArgs
     {
-        internal CommandEventArgs(string commandEnglishName, RhinoDoc document, Result commandResult)
+        internal CommandEventArgs(string commandEnglishName, RhinoDoc document)
         {
             CommandEnglishName = commandEnglishName;
             Document = document;
-            CommandResult = commandResult;
         }
 
         public string CommandEnglishName { get; }
         public RhinoDoc Document { get; }
-        public Result CommandResult { get; }
     }
 
     public abstract class Command
@@ -61,7 +59,7 @@ namespace Rhino.Commands
                 return false;
             }
             var result = command.RunCommand(doc, mode);
-            EndCommand?.Invoke(command, new CommandEventArgs(command.EnglishName, doc, result));
+            EndCommand?.Invoke(command, new CommandEventArgs(command.EnglishName, doc));
             return result == Result.Success;
         }
     }

@@ -12,15 +12,5 @@ namespace Rhino.Geometry
             copy.CopyUserStringsFrom(this);
             return copy;
         }
-
-        public virtual bool Transform(Transform xform)
-        {
-            return false;
-        }
-
-        public virtual BoundingBox GetBoundingBox(bool accurate)
-        {
-            return BoundingBox.Empty;
-        }
     }
 }

@@ -19,11 +19,5 @@ namespace Rhino.Geometry
         public int B { get; set; }
         public int C { get; set; }
         public int D { get; set; }
-
-        /// <summary>
-        /// A triangle repeats its third index as the fourth.
-        /// </summary>
-        public bool IsTriangle => C == D;
-        public bool IsQuad => C != D;
     }
 }

@@ -9,16 +9,5 @@ namespace Rhino.Geometry
         }
 
         public Point3d Location { get; set; }
-
-        public override bool Transform(Transform xform)
-        {
-            Location = xform * Location;
-            return true;
-        }
-
-        public override BoundingBox GetBoundingBox(bool accurate)
-        {
-            return new BoundingBox(Location, Location);
-        }
     }
 }

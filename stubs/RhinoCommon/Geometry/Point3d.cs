@@ -19,30 +19,6 @@ namespace Rhino.Geometry
 
         public static Point3d Origin => new Point3d(0, 0, 0);
 
-        public double DistanceTo(Point3d other)
-        {
-            return (this - other).Length;
-        }
-
-        public void Transform(Transform xform)
-        {
-            this = xform * this;
-        }
-
-        public static Point3d operator +(Point3d point, Vector3d vector)
-        {
-            return new Point3d(point.X + vector.X, point.Y + vector.Y, point.Z + vector.Z);
-        }
-
-        public static Vector3d operator -(Point3d a, Point3d b)
-        {
-            return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-        }
-
-        public static explicit operator Point3f(Point3d point)
-        {
-            return new Point3f((float)point.X, (float)point.Y, (float)point.Z);
-        }
 
         public override string ToString()
         {

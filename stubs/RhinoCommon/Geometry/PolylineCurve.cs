@@ -36,17 +36,5 @@ namespace Rhino.Geometry
             copy.points = ToPolyline();
             return copy;
         }
-
-        public override bool Transform(Transform xform)
-        {
-            for (int i = 0; i < points.Count; i++)
-                points[i] = xform * points[i];
-            return true;
-        }
-
-        public override BoundingBox GetBoundingBox(bool accurate)
-        {
-            return new BoundingBox(points);
-        }
     }
 }

@@ -73,34 +73,5 @@ namespace Rhino.Geometry
                     result[rowDominant ? row * 4 + column : column * 4 + row] = (float)this[row, column];
             return result;
         }
-
-        public static Transform operator *(Transform a, Transform b)
-        {
-            var r = new double[16];
-            for (int row = 0; row < 4; row++)
-                for (int column = 0; column < 4; column++)
-                    for (int k = 0; k < 4; k++)
-                        r[row * 4 + column] += a[row, k] * b[k, column];
-            return new Transform(r);
-        }
-
-        public static Point3d operator *(Transform t, Point3d p)
-        {
-            var w = t[3, 0] * p.X + t[3, 1] * p.Y + t[3, 2] * p.Z + t[3, 3];
-            if (w == 0)
-                w = 1;
-            return new Point3d(
-                (t[0, 0] * p.X + t[0, 1] * p.Y + t[0, 2] * p.Z + t[0, 3]) / w,
-                (t[1, 0] * p.X + t[1, 1] * p.Y + t[1, 2] * p.Z + t[1, 3]) / w,
-                (t[2, 0] * p.X + t[2, 1] * p.Y + t[2, 2] * p.Z + t[2, 3]) / w);
-        }
-
-        public static Vector3d operator *(Transform t, Vector3d v)
-        {
-            return new Vector3d(
-                t[0, 0] * v.X + t[0, 1] * v.Y + t[0, 2] * v.Z,
-                t[1, 0] * v.X + t[1, 1] * v.Y + t[1, 2] * v.Z,
-                t[2, 0] * v.X + t[2, 1] * v.Y + t[2, 2] * v.Z);
-        }
     }
 }

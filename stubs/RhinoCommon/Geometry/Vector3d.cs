@@ -43,11 +43,6 @@ namespace Rhino.Geometry
             return a.X * b.X + a.Y * b.Y + a.Z * b.Z;
         }
 
-        public static Vector3d operator *(Vector3d vector, double factor)
-        {
-            return new Vector3d(vector.X * factor, vector.Y * factor, vector.Z * factor);
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", X, Y, Z);

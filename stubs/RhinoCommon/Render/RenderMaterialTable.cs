@@ -8,8 +8,6 @@ namespace Rhino.Render
     {
         private readonly List<RenderMaterial> materials = new List<RenderMaterial>();
 
-        public int Count => materials.Count;
-
         public bool Add(RenderMaterial material)
         {
             if (material == null || materials.Contains(material))

@@ -8,8 +8,6 @@ namespace Rhino.DocObjects.Tables
     {
         private readonly List<Material> materials = new List<Material>();
 
-        public int Count => materials.Count;
-
         public Material this[int index] => materials[index];
 
         /// <summary>Adds the material and returns its index.</summary>

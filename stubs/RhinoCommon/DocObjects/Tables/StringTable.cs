@@ -7,8 +7,6 @@ namespace Rhino.DocObjects.Tables
     {
         private readonly Dictionary<string, string> strings = new Dictionary<string, string>();
 
-        public int Count => strings.Count;
-
         /// <summary>Sets the value and returns the previous one (null when there was none).</summary>
         public string SetString(string section, string entry, string value)
         {

@@ -1,6 +1,5 @@
 // Stand-in for the Rhino host (RhinoCommon): the vertices of a mesh.
 using System.Collections.ObjectModel;
-using System.Linq;
 
 namespace Rhino.Geometry.Collections
 {
@@ -20,11 +19,6 @@ namespace Rhino.Geometry.Collections
         public int Add(Point3d vertex)
         {
             return Add(vertex.X, vertex.Y, vertex.Z);
-        }
-
-        public Point3d[] ToPoint3dArray()
-        {
-            return this.Select(v => (Point3d)v).ToArray();
         }
     }
 }
