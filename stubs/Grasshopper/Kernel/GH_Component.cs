@@ -192,8 +192,6 @@ namespace Grasshopper.Kernel
                 this.owner = owner;
             }
 
-            public IGH_Param this[int index] => owner.Params.Output[index];
-
             public int AddParameter(IGH_Param parameter, string name, string nickname, string description, GH_ParamAccess access)
             {
                 return Add(owner, owner.Params.Output, parameter, name, nickname, description, access);

@@ -39,15 +39,6 @@ namespace Grasshopper.Kernel
             return true;
         }
 
-        public bool GetDataList<T>(int index, List<T> list)
-        {
-            var items = component.Params.Input[index].VolatileData.AllData(true).ToList();
-            foreach (var item in items)
-                if (GooCast.TryCast(item, out T value))
-                    list.Add(value);
-            return items.Count > 0;
-        }
-
         public bool GetDataTree<T>(int index, out GH_Structure<T> tree) where T : IGH_Goo
         {
             var data = component.Params.Input[index].VolatileData;

@@ -24,8 +24,6 @@ namespace Grasshopper.Kernel
         public string Name { get => description.Name; set => description.Name = value; }
         public string NickName { get => description.NickName; set => description.NickName = value; }
         public string Description { get => description.Description; set => description.Description = value; }
-        public string Category { get => description.Category; set => description.Category = value; }
-        public string SubCategory { get => description.SubCategory; set => description.SubCategory = value; }
 
         public virtual GH_Exposure Exposure => GH_Exposure.primary;
 

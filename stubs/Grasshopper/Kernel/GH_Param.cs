@@ -18,18 +18,11 @@ namespace Grasshopper.Kernel
         {
         }
 
-        protected GH_Param(GH_InstanceDescription tag, GH_ParamAccess access) : base(tag)
-        {
-            Access = access;
-        }
-
         public Type Type => typeof(T);
 
         public GH_ParamAccess Access { get; set; }
 
         public bool Optional { get; set; }
-
-        public GH_Structure<T> VolatileData => m_data;
 
         IGH_Structure IGH_Param.VolatileData => m_data;
 

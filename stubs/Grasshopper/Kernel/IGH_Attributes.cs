@@ -5,7 +5,6 @@ namespace Grasshopper.Kernel
 {
     public interface IGH_Attributes
     {
-        IGH_DocumentObject DocObject { get; }
         PointF Pivot { get; set; }
         RectangleF Bounds { get; }
         void ExpireLayout();

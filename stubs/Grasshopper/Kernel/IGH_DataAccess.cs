@@ -2,7 +2,6 @@
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace Grasshopper.Kernel
 {
@@ -10,7 +9,6 @@ namespace Grasshopper.Kernel
     {
         int Iteration { get; }
         bool GetData<T>(int index, ref T destination);
-        bool GetDataList<T>(int index, List<T> list);
         bool GetDataTree<T>(int index, out GH_Structure<T> tree) where T : IGH_Goo;
         bool SetData(int index, object data);
         bool SetDataList(int index, IEnumerable data);

@@ -7,16 +7,11 @@ namespace Grasshopper.Kernel
     public interface IGH_DocumentObject : GH_ISerializable
     {
         Guid InstanceGuid { get; }
-        Guid ComponentGuid { get; }
         string Name { get; set; }
         string NickName { get; set; }
         string Description { get; set; }
-        string Category { get; set; }
-        string SubCategory { get; set; }
-        GH_Exposure Exposure { get; }
         IGH_Attributes Attributes { get; set; }
         void CreateAttributes();
-        GH_Document OnPingDocument();
         void AddedToDocument(GH_Document document);
         void ExpireSolution(bool recompute);
     }

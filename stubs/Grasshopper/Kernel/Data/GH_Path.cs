@@ -14,8 +14,6 @@ namespace Grasshopper.Kernel.Data
 
         public int[] Indices => (int[])indices.Clone();
 
-        public int Length => indices.Length;
-
         public override bool Equals(object obj)
         {
             return obj is GH_Path other && indices.SequenceEqual(other.indices);

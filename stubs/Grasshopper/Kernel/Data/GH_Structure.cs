@@ -41,8 +41,6 @@ namespace Grasshopper.Kernel.Data
 
         void IGH_Structure.Append(IGH_Goo data, GH_Path path) => Append((T)data, path);
 
-        public void AppendRange(IEnumerable<T> data, GH_Path path) => EnsurePath(path).AddRange(data);
-
         public void Clear()
         {
             paths.Clear();
