@@ -48,8 +48,10 @@ namespace ElviDex.Public.Grasshopper.Utilities
             return geometry != null;
         }
 
-        /// <inheritdoc/>
-        public bool TryWrapObjectForGrasshopper(object obj, Type gooType, out IGH_Goo goo)
+        /// <summary>
+        /// Wraps the value into goo of the given type, casting where needed
+        /// </summary>
+        private bool TryWrapObjectForGrasshopper(object obj, Type gooType, out IGH_Goo goo)
         {
             goo = null;
             if (obj == null)

@@ -1,4 +1,3 @@
-using System;
 using ElviDex.Public.Grasshopper.Attributes;
 using ElviDex.Public.Material;
 using Grasshopper.Kernel;
@@ -21,10 +20,6 @@ namespace ElviDex.Public.Grasshopper.Utilities
         /// The value of a goo as Rhino geometry (points and polylines become point and polyline curve objects)
         /// </summary>
         bool TryCastToRhinoGeometry(object obj, out GeometryBase geometry);
-        /// <summary>
-        /// Wraps the value into goo of the given type, casting where needed
-        /// </summary>
-        bool TryWrapObjectForGrasshopper(object obj, Type gooType, out IGH_Goo goo);
         /// <summary>
         /// The attributes the goo carries with its value
         /// </summary>

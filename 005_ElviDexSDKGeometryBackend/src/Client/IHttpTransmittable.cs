@@ -8,11 +8,6 @@ namespace ElviDex.SDK.Client
     public interface IHttpTransmittable<T>
     {
         /// <summary>
-        /// The data to send
-        /// </summary>
-        T Data { get; }
-
-        /// <summary>
         /// Creates the HTTP content holding the data.
         /// </summary>
         HttpContent CreateContent();

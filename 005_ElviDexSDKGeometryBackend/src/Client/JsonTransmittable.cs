@@ -14,8 +14,7 @@ namespace ElviDex.SDK.Client
             Data = data;
         }
 
-        /// <inheritdoc/>
-        public T Data { get; }
+        private T Data { get; }
 
         /// <inheritdoc/>
         public HttpContent CreateContent()

@@ -17,8 +17,7 @@ namespace ElviDex.SDK.Client
             this.contentType = contentType;
         }
 
-        /// <inheritdoc/>
-        public Stream Data { get; }
+        private Stream Data { get; }
 
         /// <inheritdoc/>
         public HttpContent CreateContent()

@@ -40,16 +40,24 @@ namespace ElviDex.SDK.Stargate
             this.authenticationClient = authenticationClient;
         }
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Raised when the connection ends
+        /// </summary>
         public event EventHandler<StargateEventArgs> OnDisconnect;
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Raised when a command fails or the connection breaks
+        /// </summary>
         public event EventHandler<StargateEventArgs> OnError;
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Raised for each message received
+        /// </summary>
         public event EventHandler<StargateEventArgs> OnMessageReceived;
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Connects with the access token of the sign-in.
+        /// </summary>
         public async Task InitAsync()
         {
             socket.Options.SetRequestHeader("Authorization", "Bearer " + authenticationClient.AccessToken);
@@ -57,7 +65,9 @@ namespace ElviDex.SDK.Stargate
             _ = Task.Run(Receive);
         }
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Registers this client; gives its id.
+        /// </summary>
         public async Task<RegisterReplyDto> RegisterAsync(string clientName, string clientVersion, string hostOs, string hostName, string userName)
         {
             registration = new TaskCompletionSource<RegisterReplyDto>(TaskCreationOptions.RunContinuationsAsynchronously);
@@ -69,7 +79,10 @@ namespace ElviDex.SDK.Stargate
             return await registration.Task;
         }
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Answers each command of kind <typeparamref name="T"/> through the handler that <paramref name="container"/>
+        /// gives for the handler interface that <typeparamref name="T"/> names.
+        /// </summary>
         public void AddCommand<T>(IServiceProvider container)
         {
             var handlerType = GenericArguments(typeof(T), typeof(IStargateCommand<>))[0];

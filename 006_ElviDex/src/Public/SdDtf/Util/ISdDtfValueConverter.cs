@@ -12,10 +12,6 @@ namespace ElviDex.Public.SdDtf.Util
         /// </summary>
         bool TryConvertToJson(object value, out string typeHint, out object json);
         /// <summary>
-        /// The value of a JSON value of the type hint; the JSON value itself for other type hints
-        /// </summary>
-        object ConvertFromJson(string typeHint, object json);
-        /// <summary>
         /// The object of the item: Rhino geometry read from its 3dm buffer, or the plain value; null if it cannot be read
         /// </summary>
         object ReadObject(ISdDtfDataItem item);

@@ -66,8 +66,10 @@ namespace ElviDex.Public.SdDtf.Util
             return typeHint != null;
         }
 
-        /// <inheritdoc/>
-        public object ConvertFromJson(string typeHint, object json)
+        /// <summary>
+        /// The value of a JSON value of the type hint; the JSON value itself for other type hints
+        /// </summary>
+        private object ConvertFromJson(string typeHint, object json)
         {
             switch (typeHint)
             {
