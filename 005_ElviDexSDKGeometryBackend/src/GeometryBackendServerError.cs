@@ -8,10 +8,6 @@ namespace ElviDex.SDK.GeometryBackend
     /// </summary>
     public class GeometryBackendServerError : GeometryBackendError
     {
-        public GeometryBackendServerError(string message) : base(message)
-        {
-        }
-
         public GeometryBackendServerError(GeometryBackendErrorResponseDto response, HttpResponseMessage httpResponseMessage) : base(response, httpResponseMessage)
         {
         }

@@ -15,12 +15,6 @@ namespace ElviDex.SDK.PlatformBackend
         public PlatformBackendError(ErrorResponseDto response, HttpResponseMessage httpResponseMessage)
             : base($"{(int)httpResponseMessage.StatusCode} {httpResponseMessage.ReasonPhrase}: {response?.Message}")
         {
-            HttpResponseMessage = httpResponseMessage;
         }
-
-        /// <summary>
-        /// The HTTP response
-        /// </summary>
-        public HttpResponseMessage HttpResponseMessage { get; }
     }
 }

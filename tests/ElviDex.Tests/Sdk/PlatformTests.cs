@@ -145,7 +145,7 @@ namespace ElviDex.Tests.Sdk
                 sdk.PlatformClient.TokenApi.Create("m2", new[] { ModelTokenScopeEnum.GroupView, ModelTokenScopeEnum.GroupOwner }));
 
             Assert.False(string.IsNullOrEmpty(viewToken.Data.AccessToken));
-            Assert.Equal(403, (int)error.HttpResponseMessage.StatusCode);
+            Assert.StartsWith("403 ", error.Message);
         }
 
         [Fact]
@@ -166,7 +166,7 @@ namespace ElviDex.Tests.Sdk
 
             var error = await Assert.ThrowsAsync<PlatformBackendError>(() => sdk.PlatformClient.ModelApi.Get("m1"));
 
-            Assert.Equal(401, (int)error.HttpResponseMessage.StatusCode);
+            Assert.StartsWith("401 ", error.Message);
         }
 
         [Fact]
