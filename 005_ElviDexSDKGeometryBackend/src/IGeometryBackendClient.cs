@@ -36,7 +36,7 @@ namespace ElviDex.SDK.GeometryBackend
         Task<Stream> GetAsset(IGeometryBackendContext context, string href);
 
         /// <summary>
-        /// Uploads the sdTF stream of each parameter that has one; gives the parameters with the asset ids set.
+        /// Uploads the sdTF stream of each parameter that has one and no asset id yet; gives the parameters with the asset ids set.
         /// </summary>
         Task<IEnumerable<IParameterData>> UploadSdtfAsset(IGeometryBackendContext context, IEnumerable<IParameterData> parameters);
 

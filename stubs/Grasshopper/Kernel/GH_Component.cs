@@ -66,7 +66,7 @@ namespace Grasshopper.Kernel
         }
 
         /// <summary>
-        /// The built-in parameters bake nothing; components that bake override this.
+        /// Bakes nothing here; components that bake override this.
         /// </summary>
         public virtual void BakeGeometry(RhinoDoc doc, ObjectAttributes att, List<Guid> obj_ids)
         {

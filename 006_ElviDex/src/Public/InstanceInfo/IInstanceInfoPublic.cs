@@ -6,7 +6,7 @@ namespace ElviDex.Public.InstanceInfo
     public interface IInstanceInfoPublic
     {
         /// <summary>
-        /// True in a headless ElviDex worker, which neither downloads nor shows anything
+        /// True in a headless ElviDex worker, which downloads no texture images
         /// </summary>
         bool RunningInHeadlessElviDexWorkerMode { get; }
     }

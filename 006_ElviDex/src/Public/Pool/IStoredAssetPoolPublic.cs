@@ -1,7 +1,7 @@
 namespace ElviDex.Public.Pool
 {
     /// <summary>
-    /// The pool of stored assets; the plug-ins take it as a service and call no member of it
+    /// The service of the stored asset pool; the plug-ins take it but call no member of it, so it has none
     /// </summary>
     public interface IStoredAssetPoolPublic
     {

@@ -1,4 +1,4 @@
-// Stand-in for the Grasshopper host: the built-in parameter of data data.
+// Stand-in for the Grasshopper host: the built-in parameter of generic data (values of any type).
 using Grasshopper.Kernel.Types;
 using System;
 

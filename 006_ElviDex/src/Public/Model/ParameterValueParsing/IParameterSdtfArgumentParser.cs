@@ -1,7 +1,7 @@
 namespace ElviDex.Public.Model.ParameterValueParsing
 {
     /// <summary>
-    /// Parses sdTF arguments of parameter values; the plug-ins take it as a service and call no member of it
+    /// The service for sdTF arguments of parameter values; the plug-ins take it but call no member of it, so it has none
     /// </summary>
     public interface IParameterSdtfArgumentParser
     {

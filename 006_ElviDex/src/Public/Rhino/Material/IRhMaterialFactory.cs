@@ -10,7 +10,7 @@ namespace ElviDex.Public.Rhino.Material
     {
         IMaterial CreateDefault();
         /// <summary>
-        /// Converts the material into a display material; <paramref name="simulateGltf2"/> bakes glTF 2 colours and alpha into textures
+        /// Converts the material into a display material; with <paramref name="simulateGltf2"/> the alpha mode sets the transparency and the colour and alpha are baked into the textures, as glTF 2 shows them
         /// </summary>
         DisplayMaterial CreateRhinoDisplayMaterial(IMaterial material, bool simulateGltf2);
         IMaterial CreateFromRhinoDisplayMaterial(DisplayMaterial displayMaterial, bool flatShading);
