@@ -66,7 +66,7 @@ namespace Grasshopper.Kernel
         }
 
         /// <summary>
-        /// The built-in parameters bake nothing; components that bake override this.
+        /// Bakes nothing here; components that bake override this.
         /// </summary>
         public virtual void BakeGeometry(RhinoDoc doc, ObjectAttributes att, List<Guid> obj_ids)
         {
@@ -191,8 +191,6 @@ namespace Grasshopper.Kernel
             {
                 this.owner = owner;
             }
-
-            public IGH_Param this[int index] => owner.Params.Output[index];
 
             public int AddParameter(IGH_Param parameter, string name, string nickname, string description, GH_ParamAccess access)
             {
