@@ -78,7 +78,7 @@ namespace ElviDexServer
 
             app.MapGet(Api + "/session/{sessionId}/asset/{assetId}", (HttpContext c, string sessionId, string assetId) =>
                 InSession(state, c, sessionId, modelId => state.Assets.TryGetValue(assetId, out var asset)
-                    ? Results.Bytes(asset.Content, asset.ContentType)
+                    ? Results.Bytes(asset, SdtfContentType)
                     : Error(404, $"Asset {assetId} not found.")));
 
             app.MapPost(Api + "/session/{sessionId}/close", (HttpContext c, string sessionId) => InSession(state, c, sessionId, modelId =>
@@ -119,7 +119,7 @@ namespace ElviDexServer
         private static JsonObject Store(State state, HttpContext context, string sessionId, byte[] content)
         {
             var id = Guid.NewGuid().ToString();
-            state.Assets[id] = (content, SdtfContentType);
+            state.Assets[id] = content;
             return new JsonObject { ["id"] = id, ["href"] = $"{BaseUrl(context)}{Api}/session/{sessionId}/asset/{id}" };
         }
 
@@ -145,7 +145,7 @@ namespace ElviDexServer
                     {
                         if (state.Assets.TryGetValue(value ?? "", out var asset))
                         {
-                            sdtf = JsonNode.Parse(asset.Content).AsObject();
+                            sdtf = JsonNode.Parse(asset).AsObject();
                             sdtf["chunks"][0]["name"] = Text(chunk["id"]);
                         }
                     }

@@ -44,9 +44,9 @@ namespace ElviDexServer
         public Dictionary<string, string> Sessions { get; } = new();
 
         /// <summary>
-        /// Asset id to content and content type
+        /// Asset id to content (sdTF, the only kind stored)
         /// </summary>
-        public Dictionary<string, (byte[] Content, string ContentType)> Assets { get; } = new();
+        public Dictionary<string, byte[]> Assets { get; } = new();
 
         public JsonArray List(string name) => Seed[name].AsArray();
 
