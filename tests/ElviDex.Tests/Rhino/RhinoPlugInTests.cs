@@ -10,6 +10,7 @@ using ElviDex.Common.Container;
 using ElviDex.Public.SdDtf.Builder;
 using ElviDex.SDK.GeometryBackend;
 using ElviDex.Tests.Sdk;
+using ElviDex.Tests.SdDtf;
 using Newtonsoft.Json.Linq;
 using Rhino;
 using Rhino.DocObjects;
@@ -64,14 +65,6 @@ namespace ElviDex.Tests.Rhino
         {
             return PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateSdObjectAttributes(new Dictionary<string, object>
                 { { "name", "Top" }, { "nestedLayer", "Site::Tops" }, { "color", Color.Red }, { "plotWeight", 0.5 }, { "finish", "oak" } });
-        }
-
-        private static Mesh Quad()
-        {
-            var mesh = new Mesh();
-            mesh.Vertices.Add(0.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 1.0, 0.0);
-            mesh.Faces.AddFace(0, 1, 2);
-            return mesh;
         }
 
         /// <summary>
@@ -158,7 +151,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData(null, "Top mesh")]
         public async Task BakeDataBakesTheChunkWithItsAttributes(string chunkId, string chunkName)
         {
-            var reply = await Send("BakeData", BakeData(await UploadTop(Quad()), "out-top", chunkId, chunkName));
+            var reply = await Send("BakeData", BakeData(await UploadTop(SdDtfTests.Quad()), "out-top", chunkId, chunkName));
 
             Assert.Equal("{\"count\":1,\"result\":\"SUCCESS\",\"message\":null}", reply["info"].ToString(Newtonsoft.Json.Formatting.None));
             var doc = RhinoDoc.ActiveDoc;
@@ -176,7 +169,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData("out-top", null, "Top mesh", false, "Chunk name Top mesh not found in the sdTF asset for output out-top version ")]
         public async Task BakeDataOfAnUnknownOutputOrChunkRepliesTheError(string output, string chunkId, string chunkName, bool uploaded, string expected)
         {
-            var reply = await Send("BakeData", BakeData(uploaded ? await UploadTop(Quad()) : "", output, chunkId, chunkName), HttpStatusCode.BadGateway);
+            var reply = await Send("BakeData", BakeData(uploaded ? await UploadTop(SdDtfTests.Quad()) : "", output, chunkId, chunkName), HttpStatusCode.BadGateway);
 
             Assert.StartsWith(expected, (string)reply["message"]);
             Assert.Empty(RhinoDoc.ActiveDoc.Objects);
@@ -187,7 +180,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData(false, "{\"count\":0,\"result\":\"FAILED\",\"message\":\"An object of type Double in " + TopChunk + " cannot be baked. No items could be baked.\"}")]
         public async Task BakeDataOfObjectsThatCannotBeBakedRepliesWhatWasBaked(bool withMesh, string expected)
         {
-            var asset = await UploadTop(withMesh ? new object[] { Quad(), 2.5 } : new object[] { 2.5 });
+            var asset = await UploadTop(withMesh ? new object[] { SdDtfTests.Quad(), 2.5 } : new object[] { 2.5 });
 
             var reply = await Send("BakeData", BakeData(asset, "out-top", TopChunk, null));
 
@@ -200,9 +193,9 @@ namespace ElviDex.Tests.Rhino
         {
             var doc = RhinoDoc.ActiveDoc;
             var layer = doc.Layers.Add("Tops", Color.Blue);
-            doc.Objects.Select(doc.Objects.Add(Quad(), new ObjectAttributes { Name = "Top", LayerIndex = layer }));
+            doc.Objects.Select(doc.Objects.Add(SdDtfTests.Quad(), new ObjectAttributes { Name = "Top", LayerIndex = layer }));
             doc.Objects.Select(doc.Objects.Add(new Point(new Point3d(1, 2, 3)), null));
-            doc.Objects.Add(Quad(), null);
+            doc.Objects.Add(SdDtfTests.Quad(), null);
 
             var asset = (string)(await Send("GetData", "{\"model\":{\"id\":\"m1\"},\"parameter\":{\"id\":\"top\"}}"))["assetId"];
 
