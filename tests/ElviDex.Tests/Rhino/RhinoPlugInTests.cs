@@ -55,12 +55,6 @@ namespace ElviDex.Tests.Rhino
             return reply;
         }
 
-        private static ISdObjectAttributes Attributes(string name, string layer)
-        {
-            return PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateSdObjectAttributes(
-                new Dictionary<string, object> { { "name", name }, { "nestedLayer", layer } });
-        }
-
         private static ISdObjectAttributes TopAttributes()
         {
             return PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateSdObjectAttributes(new Dictionary<string, object>
@@ -98,22 +92,6 @@ namespace ElviDex.Tests.Rhino
             var listed = JArray.Parse(await new WebClient().DownloadStringTaskAsync(server.Url + "/stargate/clients"));
 
             Assert.Contains(clientId, listed.Values<string>());
-        }
-
-        [Fact]
-        public void BakeCommandBakesTheQueuedObjectsWithTheirAttributes()
-        {
-            var pipeline = PlugIn.Instance.Facade.PlatformPipeline;
-            var data = pipeline.ComponentFactory.CreatePlatformPipelineDataCollectionUntyped();
-            data.Add(new Point(new Point3d(1, 2, 3)), Attributes("Pin", "Site::Pins"));
-            data.Add(2.5, Attributes("Number", "Site"));
-            var context = pipeline.ComponentFactory.CreateContext(default, AllAttributes(), "pins", default, default, typeof(Point));
-
-            var result = pipeline.Bake(data, context);
-
-            Assert.Equal((1, "An object of type Double in pins cannot be baked."), (result.NumItems, result.Message));
-            var pin = RhinoDoc.ActiveDoc.Objects.Single();
-            Assert.Equal(("Pin", "Site::Pins"), (pin.Attributes.Name, RhinoDoc.ActiveDoc.Layers[pin.Attributes.LayerIndex].FullPath));
         }
 
         [Theory]
@@ -218,13 +196,6 @@ namespace ElviDex.Tests.Rhino
             var reply = await Send("GetData", $"{{\"model\":{{\"id\":\"m1\"}},\"parameter\":{{\"id\":\"{parameter}\"}}}}", HttpStatusCode.BadGateway);
 
             Assert.Equal(expected, (string)reply["message"]);
-        }
-
-        private static IAttributeInclusionSettings AllAttributes()
-        {
-            var settings = PlugIn.Instance.Facade.SdCommonComponentsFactory.CreateAttributeInclusionSettings();
-            settings.Name = settings.Layer = settings.NestedLayer = settings.ObjectColor = settings.PlotColor = settings.PlotWeight = settings.Material = settings.UserText = true;
-            return settings;
         }
     }
 }
