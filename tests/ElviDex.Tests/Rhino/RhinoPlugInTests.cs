@@ -106,6 +106,14 @@ namespace ElviDex.Tests.Rhino
         }
 
         [Fact]
+        public async Task UnknownCommandRepliesTheError()
+        {
+            var reply = await Send("Nope", "{}", HttpStatusCode.BadGateway);
+
+            Assert.Contains("Unknown command type Nope.", (string)reply["message"]);
+        }
+
+        [Fact]
         public async Task SupportedDataAreTheGeometryTypes()
         {
             var reply = await Send("GetSupportedData", "{}");
