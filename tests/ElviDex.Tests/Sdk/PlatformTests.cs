@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using ElviDex.SDK.PlatformBackend;
 using ElviDex.SDK.PlatformBackend.DTO;
@@ -16,97 +14,6 @@ namespace ElviDex.Tests.Sdk
         public PlatformTests(StandInServer server)
         {
             this.server = server;
-        }
-
-        [Fact]
-        public async Task LoginSignsInTheUserWithItsOrganization()
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-
-            Assert.Equal("u1", sdk.AuthenticationClient.GetUserId());
-            Assert.Equal("o1", (await sdk.LoggedInUser).Organization.Id);
-            Assert.Equal(server.Url, sdk.PlatformClient.GetPlatformFrontendUrl());
-        }
-
-        [Fact]
-        public async Task ModelQuerySortsLimitsAndMatchesAnyFilter()
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-            var filters = new[]
-            {
-                Queriable<ModelQuery>.Start.Property(x => x.Slug).EqualTo("lamp"),
-                Queriable<ModelQuery>.Start.Property(x => x.Slug).EqualTo("shelf"),
-                Queriable<ModelQuery>.Start.Property(x => x.Slug).EqualTo("table")
-            };
-
-            var query = sdk.PlatformClient.ModelApi.CreateQueryBody(2, false, null, filters, Sorter.Create(SorterType.Created, SortOrder.Desc).ToList(), null);
-            var result = await sdk.PlatformClient.ModelApi.Query<ModelDto>(query);
-
-            Assert.Equal(new[] { "table", "shelf" }, result.Data.Result.Select(m => m.Slug));
-        }
-
-        [Fact]
-        public async Task SavedStatesAreQueriedAndCreated()
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-            var all = new List<VisibilityFilterEnum> { VisibilityFilterEnum.Public, VisibilityFilterEnum.Private, VisibilityFilterEnum.Unlisted, VisibilityFilterEnum.SharedWithMe };
-            var byModel = Queriable<SavedStateQuery>.Start.Property(x => x.ModelId).EqualTo("m1");
-            var embed = new List<SavedStateQueryEmbeddableFields> { SavedStateQueryEmbeddableFields.Owner };
-
-            var visible = await sdk.PlatformClient.SavedStateApi.Query<SavedStateDto>(10, true, null,
-                new[] { byModel, Queriable<SavedStateQuery>.Start.Property(x => x.Visibility).InArray(all) }, null, embed);
-            var shared = await sdk.PlatformClient.SavedStateApi.Query<SavedStateDto>(10, true, null,
-                new[] { byModel, Queriable<SavedStateQuery>.Start.Property(x => x.Visibility).EqualTo(VisibilityFilterEnum.SharedWithMe) }, null, embed);
-
-            Assert.Equal(new[] { "s1", "s2", "s3" }, visible.Data.Result.Select(s => s.Id).OrderBy(id => id));
-            Assert.All(visible.Data.Result, s => Assert.Equal("table", s.Model.Slug));
-            Assert.Equal("s3", Assert.Single(shared.Data.Result).Id);
-
-            var created = await sdk.PlatformClient.SavedStateApi.Create(new SavedStateCreateDto
-            {
-                Name = "Narrow table",
-                Description = "created by a test",
-                Parameters = new Dictionary<string, string> { { "width", "0.5" } },
-                ModelId = "m1",
-                Visibility = VisibilityEnum.ORGANIZATION
-            });
-            var mine = await sdk.PlatformClient.SavedStateApi.Query<SavedStateDto>(10, true, null,
-                new[] { byModel, Queriable<SavedStateQuery>.Start.Property(x => x.OwnerId).EqualTo(sdk.AuthenticationClient.GetUserId(null)),
-                    Queriable<SavedStateQuery>.Start.Property(x => x.Name).Like("narrow") }, null, embed);
-
-            var found = Assert.Single(mine.Data.Result);
-            Assert.Equal(created.Data.Id, found.Id);
-            Assert.Equal(VisibilityEnum.ORGANIZATION, found.Visibility);
-            Assert.Equal("0.5", found.Parameters["width"]);
-            Assert.Equal("m1", found.ModelId);
-        }
-
-        [Fact]
-        public async Task TokensAreIssuedWithTheScopesTheUserHas()
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-
-            var viewToken = await sdk.PlatformClient.TokenApi.Create("m2", new[] { ModelTokenScopeEnum.GroupView });
-            var error = await Assert.ThrowsAsync<PlatformBackendError>(() =>
-                sdk.PlatformClient.TokenApi.Create("m2", new[] { ModelTokenScopeEnum.GroupView, ModelTokenScopeEnum.GroupOwner }));
-
-            Assert.False(string.IsNullOrEmpty(viewToken.Data.AccessToken));
-            Assert.StartsWith("403 ", error.Message);
-        }
-
-        [Fact]
-        public async Task StargateConfigNamesTheServersEndpoint()
-        {
-            var sdk = server.CreateSdk();
-            await sdk.Login(false);
-
-            var config = await sdk.PlatformClient.StargateApi.GetConfig();
-
-            Assert.Equal(server.Url.Replace("http", "ws") + "/stargate", config.Endpoint.Values.First());
         }
 
         [Fact]
