@@ -42,8 +42,9 @@ namespace ElviDex.SDK.Client
                 return;
 
             var dto = await TryParseJson<TErrorDto, JsonException>(false).ConfigureAwait(false);
+            // Picked by parameter types: a null body (empty or not JSON) also fits (string, response) constructors.
             var errorType = status < 500 ? typeof(TClientError) : typeof(TServerError);
-            throw (Exception)Activator.CreateInstance(errorType, dto, HttpResponseMessage);
+            throw (Exception)errorType.GetConstructor(new[] { typeof(TErrorDto), typeof(HttpResponseMessage) }).Invoke(new object[] { dto, HttpResponseMessage });
         }
     }
 }

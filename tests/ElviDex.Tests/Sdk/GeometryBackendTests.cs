@@ -89,6 +89,16 @@ namespace ElviDex.Tests.Sdk
             Assert.Equal("42", owner.ModelData.Parameters["seed"].Defval);
         }
 
+        [Fact]
+        public async Task ErrorStatusWithoutAnErrorBodyGivesTheClientError()
+        {
+            var (sdk, context) = await Session("m2", false);
+
+            var error = await Assert.ThrowsAsync<GeometryBackendClientError>(() => sdk.GeometryBackendClient.GetAsset(context, context.BaseRequestUri + "/nothing"));
+
+            Assert.Equal(404, (int)error.HttpResponseMessage.StatusCode);
+        }
+
         /// <summary>
         /// Downloads the output's sdTF asset and gives the first item value of the chunk.
         /// </summary>
