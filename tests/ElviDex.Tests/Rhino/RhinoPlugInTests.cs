@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Color = System.Drawing.Color;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
