@@ -212,11 +212,11 @@ namespace ElviDex.Public.Grasshopper.Export
                 var stream = new System.IO.MemoryStream();
                 var sw = new StreamWriter(stream, encoding);
 
+                // Each line ends with the chosen line ending.
+                var nl = eol == "CR" ? "\r" : eol == "LF" ? "\n" : "\r\n";
                 for (int i = 0, n = lines.Count; i < n; i++)
                 {
                     var l = lines[i];
-                    // Each line ends with the chosen line ending.
-                    var nl = eol == "CR" ? "\r" : eol == "LF" ? "\n" : "\r\n";
                     if (!l.EndsWith(nl)) l += nl;
                     sw.Write(l);
                 }
