@@ -107,7 +107,7 @@ namespace ElviDex.Public.Grasshopper.Utilities
                 }
             }
 
-            persistentData.GetType().GetMethod("Clear").Invoke(persistentData, null);
+            persistentData.Clear();
             foreach (var item in items)
                 persistentData.Append(item.Value, item.Key);
             if (expireSolution)

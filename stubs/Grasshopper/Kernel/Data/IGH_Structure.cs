@@ -12,5 +12,6 @@ namespace Grasshopper.Kernel.Data
         IList get_Branch(GH_Path path);
         IEnumerable<IGH_Goo> AllData(bool skipNulls);
         void Append(IGH_Goo data, GH_Path path);
+        void Clear();
     }
 }
