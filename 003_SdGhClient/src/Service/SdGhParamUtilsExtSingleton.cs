@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using ElviDex.SDK.GeometryBackend.DTO;
+using ElviDex.SDK.Util;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
@@ -13,10 +14,23 @@ namespace SdGhClient.Service
 {
     public class SdGhParamUtilsExtSingleton : ISdGhParamUtilsExt
     {
+        #region Data
+        private readonly IGeometryBackendUtil geometryBackendUtil;
+
+        #endregion
+
+        #region Constructors
+        public SdGhParamUtilsExtSingleton(IGeometryBackendUtil geometryBackendUtil)
+        {
+            this.geometryBackendUtil = geometryBackendUtil;
+        }
+
+        #endregion
+
         #region ISdGhParamUtilsExt
 
         /// <summary>
-        /// Geometry parameters take a whole tree, the others one item; Pool, Button and File get none.
+        /// Parameters sent as sdTF (geometry) take a whole tree, the others one item; Pool, Button and File get none.
         /// </summary>
         public IGH_Param CreateGhParameter(GeometryBackendParameterDto parameter)
         {
@@ -38,8 +52,7 @@ namespace SdGhClient.Service
                 case ParameterTypeEnum.Brep: param = new Param_GenericObject(); break;
                 default: return null;
             }
-            var isTree = param is Param_Mesh || param is Param_Curve || param is Param_Point || param is Param_GenericObject;
-            return Named(param, parameter.Name, isTree ? GH_ParamAccess.tree : GH_ParamAccess.item);
+            return Named(param, parameter.Name, geometryBackendUtil.ParameterTypeRequiresSdtf(parameter.Type) ? GH_ParamAccess.tree : GH_ParamAccess.item);
         }
 
         public IGH_Param CreateGhParameter(GeometryBackendOutputChunkDto chunk)
