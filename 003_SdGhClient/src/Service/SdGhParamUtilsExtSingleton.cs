@@ -1,7 +1,6 @@
-using System;
-using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using ElviDex.Public.SdDtf.Util;
 using ElviDex.SDK.GeometryBackend.DTO;
 using ElviDex.SDK.Util;
 using Grasshopper.Kernel;
@@ -89,8 +88,7 @@ namespace SdGhClient.Service
                     return new GH_Boolean(bool.Parse(value));
                 case ParameterTypeEnum.Color:
                     // 0xRRGGBBAA
-                    var rgba = Convert.ToUInt32(value.Substring(2), 16);
-                    return new GH_Colour(Color.FromArgb((int)(rgba & 0xff), (int)(rgba >> 24), (int)(rgba >> 16 & 0xff), (int)(rgba >> 8 & 0xff)));
+                    return new GH_Colour(SdDtfValueConverterSingleton.FromHex(value));
                 default:
                     return new GH_String(value);
             }

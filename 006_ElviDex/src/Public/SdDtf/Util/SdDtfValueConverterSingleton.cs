@@ -39,7 +39,7 @@ namespace ElviDex.Public.SdDtf.Util
         /// <summary>
         /// Reads RRGGBBAA after "#" or "0x"
         /// </summary>
-        private static Color FromHex(string text)
+        public static Color FromHex(string text)
         {
             var rgba = Convert.ToUInt32(text.Substring(text.StartsWith("#") ? 1 : 2), 16);
             return Color.FromArgb((int)(rgba & 0xff), (int)(rgba >> 24), (int)(rgba >> 16 & 0xff), (int)(rgba >> 8 & 0xff));
