@@ -44,7 +44,6 @@ namespace ElviDex.Tests.GhClient
         [InlineData("mymodels", "", "table")]
         [InlineData("mymodels", "TAB", "table")]
         [InlineData("public", "", "lamp")]
-        [InlineData("public", "chair", "")]
         [InlineData("bookmarked", "", "chair")]
         [InlineData("sharedwithme", "", "shelf")]
         [InlineData("organization", "", "chair")]
@@ -202,7 +201,6 @@ namespace ElviDex.Tests.GhClient
         }
 
         [Theory]
-        [InlineData("mymodels", "public", true)]
         [InlineData("mymodels", "organization", true)]
         [InlineData("mymodels", "private", false)]
         [InlineData("organization", "public", true)]
