@@ -5,6 +5,7 @@ using ElviDex.Public.Grasshopper.Export;
 using ElviDex.Public.Rhino.Export;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
+using GrasshopperHost;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.FileIO;
@@ -21,10 +22,7 @@ namespace ElviDex.Tests.Gh
         public void GooBakedExportedAs3dmReadBackAndRemoved()
         {
             var doc = new RhinoDoc();
-            var mesh = new Mesh();
-            mesh.Vertices.Add(0, 0, 0); mesh.Vertices.Add(1, 0, 0); mesh.Vertices.Add(0, 1, 0);
-            mesh.Faces.AddFace(0, 1, 2);
-            var goos = new IGH_Goo[] { new GH_Mesh(mesh), new GH_String("no geometry"), new GH_Point(new Point3d(1, 2, 3)) };
+            var goos = new IGH_Goo[] { new GH_Mesh(Host.Quad()), new GH_String("no geometry"), new GH_Point(new Point3d(1, 2, 3)) };
 
             var asset = Assert.Single(exporter.BakeAndExportGeometry(goos, doc, new ObjectAttributes { Name = "part" }, new RhObjectExporterOptions(ExportFormat.Format3DM)));
 

@@ -12,6 +12,7 @@ using ElviDex.SDK.GeometryBackend.DTO;
 using ElviDex.SDK.Util;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
+using GrasshopperHost;
 using Rhino.Geometry;
 using Xunit;
 
@@ -45,8 +46,8 @@ namespace ElviDex.Tests.SdDtf
             tree.Append(Attributed("oak", ("name", "wood")), new GH_Path(0, 1));
             tree.Append(new GH_Colour(Color.FromArgb(64, 10, 20, 30)), new GH_Path(0, 1));
             tree.Append(Attributed(new Point3d(1, 2, 3), ("layer", "Pivots"), ("plotWeight", 0.5), ("color", Color.Red)), new GH_Path(2));
-            tree.Append(Attributed(SdDtfTests.Quad(), ("name", "Top"), ("legs", 4)), new GH_Path(2));
-            tree.Append(new GH_Mesh(SdDtfTests.Quad()), new GH_Path(3, 0, 7));
+            tree.Append(Attributed(Host.Quad(), ("name", "Top"), ("legs", 4)), new GH_Path(2));
+            tree.Append(new GH_Mesh(Host.Quad()), new GH_Path(3, 0, 7));
             var parameter = new GeometryBackendParameterDto { Id = "param-1", Type = ParameterTypeEnum.Mesh };
 
             var data = container.Resolve<IGeometryBackendUtil>().CreateParameterData(parameter, tree);
@@ -63,7 +64,7 @@ namespace ElviDex.Tests.SdDtf
         {
             var converter = Create().Resolve<IGhStructureToSdtfGltfAssetConverter>();
             var walls = new GH_Structure<IGH_Goo>();
-            walls.Append(Attributed(SdDtfTests.Quad(), ("color", Color.Red)), new GH_Path(0));
+            walls.Append(Attributed(Host.Quad(), ("color", Color.Red)), new GH_Path(0));
             walls.Append(new GH_Curve(new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0) })), new GH_Path(0));
             foreach (var goo in new IGH_Goo[] { new GH_Point(new Point3d(1, 2, 3)), new GH_Number(4), new GH_Mesh(new Mesh()), null })
                 walls.Append(goo, new GH_Path(1, 2));

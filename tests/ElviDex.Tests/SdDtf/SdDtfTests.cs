@@ -14,6 +14,7 @@ using ElviDex.Public.SdDtf;
 using ElviDex.Public.SdDtf.Builder;
 using ElviDex.Public.SdDtf.Util;
 using ElviDex.Tests.Core;
+using GrasshopperHost;
 using Newtonsoft.Json.Linq;
 using Rhino.Display;
 using Rhino.Geometry;
@@ -29,14 +30,6 @@ namespace ElviDex.Tests.SdDtf
         private static ISdObjectAttributes Attributes(params (string Key, object Value)[] entries) =>
             new SdObjectAttributes(entries.ToDictionary(e => e.Key, e => e.Value));
 
-        internal static Mesh Quad()
-        {
-            var mesh = new Mesh();
-            mesh.Vertices.Add(0.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 0.0, 0.0); mesh.Vertices.Add(1.0, 1.0, 0.0); mesh.Vertices.Add(0.0, 1.0, 0.0);
-            mesh.Faces.AddFace(0, 1, 2, 3);
-            return mesh;
-        }
-
         private static IChunkWrapper ReadSingle(IIocContainer container, Stream stream) =>
             Assert.Single(container.Resolve<ISdtfUtils>().CreateChunkWrappers(new[] { stream }));
 
@@ -49,7 +42,7 @@ namespace ElviDex.Tests.SdDtf
             var values = new (object Value, ISdObjectAttributes Attributes)[]
             {
                 (2.5, Attributes(("name", "width"), ("legs", 4))), ("oak", null), (Color.FromArgb(64, 10, 20, 30), null), (true, null), (7, null),
-                (new Point3d(1, 2, 3), Attributes(("name", "pivot"))), (Quad(), meshAttributes), (new PolylineCurve(new Polyline { new Point3d(0, 0, 0), new Point3d(1, 1, 0) }), null)
+                (new Point3d(1, 2, 3), Attributes(("name", "pivot"))), (Host.Quad(), meshAttributes), (new PolylineCurve(new Polyline { new Point3d(0, 0, 0), new Point3d(1, 1, 0) }), null)
             };
             var writer = container.Resolve<ISdDtfWriter>();
             var chunk = writer.AddChunk("chunk-1", Attributes(("name", "Table")));
@@ -57,7 +50,7 @@ namespace ElviDex.Tests.SdDtf
             foreach (var (value, attributes) in values)
                 writer.AddItem(node, value, attributes);
             var meshNode = writer.AddNode(chunk, "[1]", null);
-            writer.AddItem(meshNode, Quad(), null);
+            writer.AddItem(meshNode, Host.Quad(), null);
 
             var stream = writer.Write();
             var json = JObject.Parse(Encoding.UTF8.GetString(((MemoryStream)stream).ToArray()));
@@ -116,7 +109,7 @@ namespace ElviDex.Tests.SdDtf
             var chunk = writer.AddChunk("c", null);
 
             Assert.Equal(expected, writer.AddItem(chunk, "oak", null).Value);
-            Assert.Equal("rhino.mesh", writer.AddItem(chunk, Quad(), null).TypeHint.Name);
+            Assert.Equal("rhino.mesh", writer.AddItem(chunk, Host.Quad(), null).TypeHint.Name);
             Assert.Throws<ArgumentException>(() => writer.AddItem(chunk, new TestGeometry(), null));
             Assert.Throws<ArgumentException>(() => writer.AddItem(chunk, new object(), null));
             var rhinoBuilder = container.ResolveAll<ISdDtfDataItemBuilder>().OfType<Rhino3dmSdDtfDataItemBuilder>().Single();
