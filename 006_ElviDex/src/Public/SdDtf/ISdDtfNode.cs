@@ -9,7 +9,7 @@ namespace ElviDex.Public.SdDtf
     {
         string Name { get; }
         /// <summary>
-        /// The type hint shared by all items below the node, or null
+        /// The type hint that a read asset gives the node (the writer writes the one shared by all items below it), or null
         /// </summary>
         ISdDtfTypeHint TypeHint { get; set; }
         ISdDtfAttributes Attributes { get; }

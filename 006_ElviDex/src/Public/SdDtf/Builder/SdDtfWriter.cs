@@ -15,11 +15,6 @@ namespace ElviDex.Public.SdDtf.Builder
     public class SdDtfWriter : ISdDtfWriter
     {
         private readonly List<ISdDtfChunk> chunks = new List<ISdDtfChunk>();
-        private readonly Dictionary<ISdDtfNode, ISdDtfNode> parents = new Dictionary<ISdDtfNode, ISdDtfNode>();
-        /// <summary>
-        /// Nodes whose type hint has been set from an item below them
-        /// </summary>
-        private readonly HashSet<ISdDtfNode> typedNodes = new HashSet<ISdDtfNode>();
 
         /// <summary>
         /// Resolved with the writer, so that the buffers of its builders belong to this asset alone
@@ -43,7 +38,6 @@ namespace ElviDex.Public.SdDtf.Builder
         {
             var node = ComponentFactory.CreateNode(name, ValueConverter.ConvertToSdDtfAttributes(attributes));
             parent.Nodes.Add(node);
-            parents[node] = parent;
             return node;
         }
 
@@ -55,15 +49,16 @@ namespace ElviDex.Public.SdDtf.Builder
                 throw new ArgumentException($"No sdTF item can be made of objects of type {obj?.GetType().Name}");
             var item = builder.CreateDataItem(obj, ValueConverter.ConvertToSdDtfAttributes(attributes));
             parent.Items.Add(item);
-            // A node's type hint is that of the items below it while they all share one, else none.
-            for (var node = parent; node != null; node = parents.TryGetValue(node, out var next) ? next : null)
-            {
-                if (typedNodes.Add(node))
-                    node.TypeHint = item.TypeHint;
-                else if (node.TypeHint?.Name != item.TypeHint?.Name)
-                    node.TypeHint = null;
-            }
             return item;
+        }
+
+        /// <summary>
+        /// The type hint of the items below the node while they all share one, else none
+        /// </summary>
+        private static ISdDtfTypeHint CommonTypeHint(ISdDtfNode node)
+        {
+            var hints = ChunkWrapper.Items(node).Select(i => i.TypeHint).ToList();
+            return hints.Count > 0 && hints.All(h => h?.Name == hints[0]?.Name) ? hints[0] : null;
         }
 
         /// <summary>
@@ -105,7 +100,7 @@ namespace ElviDex.Public.SdDtf.Builder
                 ("contentEncoding", view.ContentEncoding), ("name", view.Name));
             JObject Item(ISdDtfDataItem item) => Json(("typeHint", TypeHint(item.TypeHint)), ("value", item.Value), ("accessor", Accessor(item.Accessor)),
                 ("attributes", Attributes(item.Attributes)));
-            JObject Node(ISdDtfNode node) => Json(("name", node.Name), ("typeHint", TypeHint(node.TypeHint)), ("attributes", Attributes(node.Attributes)),
+            JObject Node(ISdDtfNode node) => Json(("name", node.Name), ("typeHint", TypeHint(CommonTypeHint(node))), ("attributes", Attributes(node.Attributes)),
                 ("nodes", node.Nodes.Count == 0 && !(node is ISdDtfChunk) ? null : new JArray(node.Nodes.Select(n => IndexOf("nodes", n, () => Node(n))))),
                 ("items", new JArray(node.Items.Select(i => IndexOf("items", i, () => Item(i))))));
 

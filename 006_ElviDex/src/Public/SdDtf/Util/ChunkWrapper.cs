@@ -23,7 +23,10 @@ namespace ElviDex.Public.SdDtf.Util
         /// <inheritdoc/>
         public ISdDtfChunk Chunk { get; }
 
-        private static IEnumerable<ISdDtfDataItem> Items(ISdDtfNode node) => node.Items.Concat(node.Nodes.SelectMany(Items));
+        /// <summary>
+        /// The items of the node and of the nodes below it, in tree order
+        /// </summary>
+        internal static IEnumerable<ISdDtfDataItem> Items(ISdDtfNode node) => node.Items.Concat(node.Nodes.SelectMany(Items));
 
         /// <inheritdoc/>
         public bool TryGetValues<T>(out IEnumerable<IHyperObject> values)
