@@ -1,8 +1,8 @@
-using System;
-using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using ElviDex.Public.SdDtf.Util;
 using ElviDex.SDK.GeometryBackend.DTO;
+using ElviDex.SDK.Util;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
@@ -13,10 +13,23 @@ namespace SdGhClient.Service
 {
     public class SdGhParamUtilsExtSingleton : ISdGhParamUtilsExt
     {
+        #region Data
+        private readonly IGeometryBackendUtil geometryBackendUtil;
+
+        #endregion
+
+        #region Constructors
+        public SdGhParamUtilsExtSingleton(IGeometryBackendUtil geometryBackendUtil)
+        {
+            this.geometryBackendUtil = geometryBackendUtil;
+        }
+
+        #endregion
+
         #region ISdGhParamUtilsExt
 
         /// <summary>
-        /// Geometry parameters take a whole tree, the others one item; Pool, Button and File get none.
+        /// Parameters sent as sdTF (geometry) take a whole tree, the others one item; Pool, Button and File get none.
         /// </summary>
         public IGH_Param CreateGhParameter(GeometryBackendParameterDto parameter)
         {
@@ -38,8 +51,7 @@ namespace SdGhClient.Service
                 case ParameterTypeEnum.Brep: param = new Param_GenericObject(); break;
                 default: return null;
             }
-            var isTree = param is Param_Mesh || param is Param_Curve || param is Param_Point || param is Param_GenericObject;
-            return Named(param, parameter.Name, isTree ? GH_ParamAccess.tree : GH_ParamAccess.item);
+            return Named(param, parameter.Name, geometryBackendUtil.ParameterTypeRequiresSdtf(parameter.Type) ? GH_ParamAccess.tree : GH_ParamAccess.item);
         }
 
         public IGH_Param CreateGhParameter(GeometryBackendOutputChunkDto chunk)
@@ -76,8 +88,7 @@ namespace SdGhClient.Service
                     return new GH_Boolean(bool.Parse(value));
                 case ParameterTypeEnum.Color:
                     // 0xRRGGBBAA
-                    var rgba = Convert.ToUInt32(value.Substring(2), 16);
-                    return new GH_Colour(Color.FromArgb((int)(rgba & 0xff), (int)(rgba >> 24), (int)(rgba >> 16 & 0xff), (int)(rgba >> 8 & 0xff)));
+                    return new GH_Colour(SdDtfValueConverterSingleton.FromHex(value));
                 default:
                     return new GH_String(value);
             }
