@@ -9,7 +9,7 @@ using ElviDex.Common.Container;
 using ElviDex.Public.SdDtf.Builder;
 using ElviDex.SDK.GeometryBackend;
 using ElviDex.Tests.Sdk;
-using ElviDex.Tests.SdDtf;
+using GrasshopperHost;
 using Newtonsoft.Json.Linq;
 using Rhino;
 using Rhino.DocObjects;
@@ -136,7 +136,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData(null, "Top mesh")]
         public async Task BakeDataBakesTheChunkWithItsAttributes(string chunkId, string chunkName)
         {
-            var reply = await Send("BakeData", BakeData(await UploadTop(SdDtfTests.Quad()), "out-top", chunkId, chunkName));
+            var reply = await Send("BakeData", BakeData(await UploadTop(Host.Quad()), "out-top", chunkId, chunkName));
 
             Assert.Equal("{\"count\":1,\"result\":\"SUCCESS\",\"message\":null}", reply["info"].ToString(Newtonsoft.Json.Formatting.None));
             var doc = RhinoDoc.ActiveDoc;
@@ -154,7 +154,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData("out-top", null, "Top mesh", false, "Chunk name Top mesh not found in the sdTF asset for output out-top version ")]
         public async Task BakeDataOfAnUnknownOutputOrChunkRepliesTheError(string output, string chunkId, string chunkName, bool uploaded, string expected)
         {
-            var reply = await Send("BakeData", BakeData(uploaded ? await UploadTop(SdDtfTests.Quad()) : "", output, chunkId, chunkName), HttpStatusCode.BadGateway);
+            var reply = await Send("BakeData", BakeData(uploaded ? await UploadTop(Host.Quad()) : "", output, chunkId, chunkName), HttpStatusCode.BadGateway);
 
             Assert.StartsWith(expected, (string)reply["message"]);
             Assert.Empty(RhinoDoc.ActiveDoc.Objects);
@@ -165,7 +165,7 @@ namespace ElviDex.Tests.Rhino
         [InlineData(false, "{\"count\":0,\"result\":\"FAILED\",\"message\":\"An object of type Double in " + TopChunk + " cannot be baked. No items could be baked.\"}")]
         public async Task BakeDataOfObjectsThatCannotBeBakedRepliesWhatWasBaked(bool withMesh, string expected)
         {
-            var asset = await UploadTop(withMesh ? new object[] { SdDtfTests.Quad(), 2.5 } : new object[] { 2.5 });
+            var asset = await UploadTop(withMesh ? new object[] { Host.Quad(), 2.5 } : new object[] { 2.5 });
 
             var reply = await Send("BakeData", BakeData(asset, "out-top", TopChunk, null));
 
@@ -178,9 +178,9 @@ namespace ElviDex.Tests.Rhino
         {
             var doc = RhinoDoc.ActiveDoc;
             var layer = doc.Layers.Add("Tops", Color.Blue);
-            doc.Objects.Select(doc.Objects.Add(SdDtfTests.Quad(), new ObjectAttributes { Name = "Top", LayerIndex = layer }));
+            doc.Objects.Select(doc.Objects.Add(Host.Quad(), new ObjectAttributes { Name = "Top", LayerIndex = layer }));
             doc.Objects.Select(doc.Objects.Add(new Point(new Point3d(1, 2, 3)), null));
-            doc.Objects.Add(SdDtfTests.Quad(), null);
+            doc.Objects.Add(Host.Quad(), null);
 
             var asset = (string)(await Send("GetData", "{\"model\":{\"id\":\"m1\"},\"parameter\":{\"id\":\"top\"}}"))["assetId"];
 
