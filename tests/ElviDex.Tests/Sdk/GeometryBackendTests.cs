@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using ElviDex.SDK;
 using ElviDex.SDK.GeometryBackend;
@@ -68,6 +69,27 @@ namespace ElviDex.Tests.Sdk
             Assert.NotEqual(token, context.Token);
             var result = await sdk.GeometryBackendClient.ComputeOutputs(context, new[] { new ParameterData("height", "7") });
             Assert.Equal("7", await ChunkValue(sdk, context, result, "out-height", "32b7efe5-63d5-5f35-a66c-df3fc959cfba"));
+        }
+
+        [Fact]
+        public async Task ComputationOutputsFollowTheInputs()
+        {
+            var (sdk, context) = await Session("m1", false);
+            var mesh = "{\"asset\":{\"version\":\"1.0\"},\"chunks\":[{\"name\":\"top\",\"typeHint\":0,\"nodes\":[0],\"items\":[]}]," +
+                "\"nodes\":[{\"name\":\"[0]\",\"typeHint\":0,\"items\":[0]}],\"items\":[{\"typeHint\":0,\"value\":\"mesh-data\"}],\"typeHints\":[{\"name\":\"rhino.mesh\"}]}";
+            var top = new ParameterData("top", "") { SdtfStream = new MemoryStream(Encoding.UTF8.GetBytes(mesh)) };
+
+            var uploaded = await sdk.GeometryBackendClient.UploadSdtfAsset(context, new IParameterData[] { top, new ParameterData("width", "2.25") });
+            var result = await sdk.GeometryBackendClient.ComputeOutputs(context,
+                uploaded.Concat(new[] { new ParameterData("finish", "1"), new ParameterData("lamp", "false") }));
+
+            Assert.NotNull(top.AssetId);
+            Assert.Null(uploaded.Last().AssetId);
+            Assert.Equal("2.25", await ChunkValue(sdk, context, result, "out-size", "c0449274-0111-5d33-aa56-c14880e2f38e"));
+            Assert.Equal("4", await ChunkValue(sdk, context, result, "out-size", "c7dee5c0-db52-5052-9f79-140eb2478371"));
+            Assert.Equal("walnut", await ChunkValue(sdk, context, result, "out-look", "107eeb3b-455c-53af-bf30-ee6e9cb7810a"));
+            Assert.Equal("False", await ChunkValue(sdk, context, result, "out-look", "9b0d10ac-b279-5dd3-92c8-b0433bb7e39d"));
+            Assert.Equal("mesh-data", await ChunkValue(sdk, context, result, "out-top", "5f0c8a42-7d1e-4b7a-9c3e-2a6b1d8e4f90"));
         }
 
         [Fact]
