@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Color = System.Drawing.Color;
 using System.Linq;
 using System.Net;
@@ -91,6 +93,31 @@ namespace ElviDex.Tests.Rhino
             var listed = JArray.Parse(await new WebClient().DownloadStringTaskAsync(server.Url + "/stargate/clients"));
 
             Assert.Contains(clientId, listed.Values<string>());
+        }
+
+        [Fact]
+        public void BakeCommandBakesTheQueuedObjectsAndSaysHowMany()
+        {
+            var facade = PlugIn.Instance.Facade;
+            var data = facade.PlatformPipeline.ComponentFactory.CreatePlatformPipelineDataCollectionUntyped();
+            data.Add(new Point(new Point3d(1, 2, 3)), TopAttributes());
+            var settings = facade.SdCommonComponentsFactory.CreateAttributeInclusionSettings();
+            settings.Name = true;
+            var context = facade.PlatformPipeline.ComponentFactory.CreateContext(default, settings, "pins", default, default, typeof(Point));
+            var console = new StringWriter();
+            var stdout = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                facade.PlatformPipeline.Bake(data, context);
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+
+            Assert.Contains("Successfully baked 1 objects.", console.ToString());
+            Assert.Equal("Top", RhinoDoc.ActiveDoc.Objects.Single().Attributes.Name);
         }
 
         [Theory]
