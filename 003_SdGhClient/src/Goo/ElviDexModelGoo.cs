@@ -48,9 +48,9 @@ namespace SdGhClient.Goo
         }
 
         /// <summary>
-        /// target is passed by value, so the caller gets only the bool, true when a value is set.
+        /// Returns true only when a value is set.
         /// </summary>
-        public bool CastTo(ElviDexModel target)
+        public bool CastTo(out ElviDexModel target)
         {
             target = m_value;
             return target != null;

@@ -261,10 +261,11 @@ public class SdGhFloatingParametersServiceSingleton : ISdGhFloatingParametersSer
     /// <exception cref="ArgumentException"></exception>
     public GH_ValueList CreateValueList(GH_Component component, int inputIndex, IEnumerable<GH_ValueListItem> valueListOptions)
     {
-        // The guard only lets through inputs that have no existing sources. It does not check the
-        // number of options, whatever the message says.
-        if (component.Params.Input[inputIndex].SourceCount != 0)
+        // Only inputs that have no existing sources get a value list, and it needs options.
+        if (!valueListOptions.Any())
             throw new ArgumentException("valueListOptions must have items");
+        if (component.Params.Input[inputIndex].SourceCount != 0)
+            throw new ArgumentException("the input must have no sources");
 
         var valueList = new GH_ValueList();
         valueList.CreateAttributes();

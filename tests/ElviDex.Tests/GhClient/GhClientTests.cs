@@ -18,6 +18,7 @@ using Rhino.Geometry;
 using SdGhClient.Component;
 using SdGhClient.Component.TaskCapable;
 using SdGhClient.Goo;
+using SdGhClient.Models;
 using Xunit;
 
 namespace ElviDex.Tests.GhClient
@@ -190,6 +191,24 @@ namespace ElviDex.Tests.GhClient
 
             Assert.Contains(message, Host.Messages(models));
             Assert.Equal(slugs, Slugs(models));
+        }
+
+        /// <summary>
+        /// A saved state of a model that has no parameters and no outputs yet: the component adds no output, and its
+        /// solution ends.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(ElviDexSavedStateInputsComponent))]
+        [InlineData(typeof(ElviDexSavedStateOutputsComponent))]
+        public void SavedStateComponentsOfAModelWithoutParametersOrOutputsSolveOnce(Type type)
+        {
+            var state = new Param_GenericObject();
+            state.SetPersistentData(new ElviDexSavedState { PlatformBackendModelId = "m6" }.CreateGoo());
+            host.Document.AddObject(state, false);
+            var component = (GH_Component)Activator.CreateInstance(type);
+
+            Assert.True(Task.Run(() => Wire(component, state, "Saved State")).Wait(TimeSpan.FromSeconds(30)));
+            Assert.Empty(component.Params.Output);
         }
 
         [Fact]

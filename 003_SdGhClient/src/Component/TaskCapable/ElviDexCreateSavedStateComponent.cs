@@ -241,7 +241,7 @@ namespace SdGhClient.Component.TaskCapable
                 "V",
                 "Visibility of the Saved State to create. One of “Public”, “Organization”, “Private”.",
                 GH_ParamAccess.item,
-                visibilityItems.First().Expression);
+                visibilityItems.First().Value.ToString());
             
             idxDescriptionInput = pManager.AddTextParameter("Description", "D",
                 "Description of the Saved State to create.",

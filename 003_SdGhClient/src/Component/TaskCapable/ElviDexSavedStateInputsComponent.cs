@@ -241,6 +241,9 @@ namespace SdGhClient.Component.TaskCapable
                     }
                 }
             }
+            // With no output added there is nothing to solve again for; the values are set now.
+            if (parameterIdOutputParamIndexDict.Count == 0)
+                return false;
             Params.OnParametersChanged();
             AddRuntimeMessage(GH_RuntimeMessageLevel.Remark, "Outputs have been added to the component.");
             return true;

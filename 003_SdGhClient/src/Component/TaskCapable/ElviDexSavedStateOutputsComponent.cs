@@ -197,8 +197,9 @@ namespace SdGhClient.Component.TaskCapable
                 }
             }
 
-            // Reaches here and returns true even when no output was created, which still forces
-            // the abort-and-resolve cycle.
+            // With no output created there is nothing to solve again for, so the cycle is skipped.
+            if (chunkdIdOutputParamIndexDict.Count == 0)
+                return false;
             Params.OnParametersChanged();
             AddRuntimeMessage(GH_RuntimeMessageLevel.Blank, "Outputs have been added to the component.");
             return true;
