@@ -162,6 +162,8 @@ namespace ElviDex.Public.Grasshopper.Export
             }
             catch
             {
+                // A stream that could not be filled from the file is no result.
+                stream = null;
             }
             finally
             {
