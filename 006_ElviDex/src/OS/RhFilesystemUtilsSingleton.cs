@@ -2,6 +2,7 @@ using Rhino.UI;
 using ElviDex.Public.Rhino.Ui;
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 
 namespace ElviDex.OS
@@ -104,9 +105,18 @@ namespace ElviDex.OS
 
             try
             {
-                // Bitmap.Save without a format argument writes in the bitmap's own format whatever
-                // the chosen extension, so a file named .jpg may hold PNG data.
-                bitmap.Save(filename);
+                // The image is written in the format of the chosen extension; any other extension
+                // keeps the bitmap's own format.
+                var format = Path.GetExtension(filename).ToLowerInvariant() switch
+                {
+                    ".png" => ImageFormat.Png,
+                    ".jpg" or ".jpeg" => ImageFormat.Jpeg,
+                    ".gif" => ImageFormat.Gif,
+                    ".bmp" => ImageFormat.Bmp,
+                    ".tif" or ".tiff" => ImageFormat.Tiff,
+                    _ => bitmap.RawFormat
+                };
+                bitmap.Save(filename, format);
             }
             catch (Exception ex)
             {

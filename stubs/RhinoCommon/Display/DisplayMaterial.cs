@@ -19,7 +19,7 @@ namespace Rhino.Display
             Diffuse = BackDiffuse = material.DiffuseColor;
             Emission = BackEmission = material.EmissionColor;
             Specular = BackSpecular = material.SpecularColor;
-            Shine = BackShine = material.Shine;
+            Shine = BackShine = material.Shine / Material.MaxShine;
             Transparency = BackTransparency = material.Transparency;
         }
 

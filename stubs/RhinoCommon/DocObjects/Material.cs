@@ -9,6 +9,9 @@ namespace Rhino.DocObjects
         /// <summary>A new material with the default values.</summary>
         public static Material DefaultMaterial => new Material();
 
+        /// <summary>The largest <see cref="Shine"/>; a display material's shine is 0..1 of it.</summary>
+        public static double MaxShine => 255.0;
+
         public int Index { get; internal set; } = -1;
         public Color DiffuseColor { get; set; } = Color.FromArgb(128, 128, 128);
         public Color EmissionColor { get; set; } = Color.Black;

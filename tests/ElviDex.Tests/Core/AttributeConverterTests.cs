@@ -34,7 +34,7 @@ namespace ElviDex.Tests.Core
         {
             var walls = doc.Layers[doc.Layers.Add("Walls", Color.Red)];
             var ext = doc.Layers[doc.Layers.Add(new Layer { Name = "Ext", ParentLayerId = walls.Id, Color = Color.Blue, PlotWeight = 0.35 })];
-            int material = doc.Materials.Add(new Material { DiffuseColor = Color.FromArgb(10, 20, 30) });
+            int material = doc.Materials.Add(new Material { DiffuseColor = Color.FromArgb(10, 20, 30), Shine = Material.MaxShine / 2 });
             var attributes = new ObjectAttributes { Name = "Wall 1", LayerIndex = ext.Index, PlotColor = Color.Green, PlotColorSource = ObjectPlotColorSource.PlotColorFromObject, MaterialIndex = material, MaterialSource = ObjectMaterialSource.MaterialFromObject };
             attributes.SetUserString("name", "from user text");
             attributes.SetUserString("fireRating", "F90");
@@ -62,6 +62,7 @@ namespace ElviDex.Tests.Core
             Assert.Equal((Color.Blue, ObjectColorSource.ColorFromObject), (back.ObjectColor, back.ColorSource));
             Assert.Equal((0.35, ObjectPlotWeightSource.PlotWeightFromObject), (back.PlotWeight, back.PlotWeightSource));
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), target.Materials[back.MaterialIndex].DiffuseColor.ToArgb());
+            Assert.Equal(Material.MaxShine / 2, target.Materials[back.MaterialIndex].Shine);
             Assert.Equal("F90", back.GetUserString("fireRating"));
             Assert.Null(back.GetUserString("name"));
         }

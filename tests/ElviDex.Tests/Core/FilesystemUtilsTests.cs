@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using ElviDex.OS;
 using Rhino.UI;
@@ -44,6 +45,12 @@ namespace ElviDex.Tests.Core
             using (var read = utils.GetBitmapFromFile())
                 Assert.Equal(Color.Red.ToArgb(), read.GetPixel(2, 1).ToArgb());
             Assert.Null(utils.GetBitmapFromFile());
+
+            var jpeg = Path.Combine(folder, "c.jpg");
+            Dialogs.Answers.Enqueue(jpeg);
+            utils.SaveBitmapToFile(bitmap);
+            using (var read = new Bitmap(jpeg))
+                Assert.Equal(ImageFormat.Jpeg, read.RawFormat);
         }
     }
 }

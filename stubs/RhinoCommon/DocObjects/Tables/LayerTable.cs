@@ -20,17 +20,29 @@ namespace Rhino.DocObjects.Tables
 
         public Layer this[int index] => layers[index];
 
-        /// <summary>Adds the layer (giving it an id when it has none) and returns its index, or -1 for an invalid name.</summary>
+        /// <summary>
+        /// Adds a copy of the layer (with an id of its own when it has none), as Rhino does: the given layer stays
+        /// outside the table. Returns the index, or -1 for an invalid name.
+        /// </summary>
         public int Add(Layer layer)
         {
             if (!Layer.IsValidName(layer.Name))
                 return -1;
-            if (layer.Id == Guid.Empty)
-                layer.Id = Guid.NewGuid();
-            layer.Index = layers.Count;
-            layer.Document = doc;
-            layers.Add(layer);
-            return layer.Index;
+            var added = new Layer
+            {
+                Id = layer.Id == Guid.Empty ? Guid.NewGuid() : layer.Id,
+                Index = layers.Count,
+                Document = doc,
+                Name = layer.Name,
+                ParentLayerId = layer.ParentLayerId,
+                Color = layer.Color,
+                PlotColor = layer.PlotColor,
+                PlotWeight = layer.PlotWeight,
+                RenderMaterial = layer.RenderMaterial,
+                RenderMaterialIndex = layer.RenderMaterialIndex
+            };
+            layers.Add(added);
+            return added.Index;
         }
 
         public int Add(string layerName, Color layerColor)

@@ -214,6 +214,7 @@ namespace ElviDex.Common.Rhino.Attributes
                 otherLayer = layer;
 
                 index = doc.Layers.Add(otherLayer);
+                otherLayer = doc.Layers.FindIndex(index);
               }
               else
               {
@@ -225,8 +226,8 @@ namespace ElviDex.Common.Rhino.Attributes
             else
               index = otherLayer.Index;
 
-            // For a newly added child this is the local Layer instance, not the table entry; its
-            // Id set above is what the next child uses as ParentLayerId.
+            // For a newly added child this is the table entry, whose Id the next child uses as
+            // ParentLayerId.
             parent = otherLayer;
           }
         }

@@ -201,7 +201,7 @@ namespace ElviDex.Common.Rhino.Attributes
       {
         DiffuseColor = displayMaterial.Diffuse,
         EmissionColor = displayMaterial.Emission,
-        Shine = displayMaterial.Shine,
+        Shine = displayMaterial.Shine * global::Rhino.DocObjects.Material.MaxShine,
         SpecularColor = displayMaterial.Specular,
         Transparency = displayMaterial.Transparency
       };

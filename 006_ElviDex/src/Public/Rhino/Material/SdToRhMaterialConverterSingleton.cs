@@ -87,7 +87,8 @@ namespace ElviDex.Public.Rhino.Material
 
                 // DirectBitmap gives fast pixel access; the map is written back into the colour
                 // map's decoded pixels and saved under the new name.
-                using (var wTransparencyTextureBmp = new DirectBitmap(new Bitmap(colorMapFile)))
+                using (var colorMap = new Bitmap(colorMapFile))
+                using (var wTransparencyTextureBmp = new DirectBitmap(colorMap))
                 {
                     for (int w = 0; w < wTransparencyTextureBmp.Width; ++w)
                     {
@@ -120,7 +121,8 @@ namespace ElviDex.Public.Rhino.Material
                 if (File.Exists(targetName))
                     return targetName;
 
-                using (var wTransparencyTextureBmp = new DirectBitmap(new Bitmap(colorMapFile)))
+                using (var colorMap = new Bitmap(colorMapFile))
+                using (var wTransparencyTextureBmp = new DirectBitmap(colorMap))
                 {
                     for (int w = 0; w < wTransparencyTextureBmp.Width; ++w)
                     {
@@ -164,7 +166,8 @@ namespace ElviDex.Public.Rhino.Material
             if (File.Exists(targetName))
                 return targetName;
 
-            using (var wTransparencyTextureBmp = new DirectBitmap(new Bitmap(colorMapFile)))
+            using (var colorMap = new Bitmap(colorMapFile))
+            using (var wTransparencyTextureBmp = new DirectBitmap(colorMap))
             {
                 for (int w = 0; w < wTransparencyTextureBmp.Width; ++w)
                 {
@@ -233,9 +236,9 @@ namespace ElviDex.Public.Rhino.Material
                     {
                         var alpha = mat.Color.A / 255.0;
 
-                        // Mask is all or nothing; alpha exactly at the cutoff counts as fully
-                        // transparent here, while the texture path treats equal as opaque.
-                        material.Transparency = alpha > mat.AlphaCutoff ? 0.0 : 1.0;
+                        // Mask is all or nothing; alpha at or above the cutoff is opaque, as in
+                        // the texture path.
+                        material.Transparency = alpha >= mat.AlphaCutoff ? 0.0 : 1.0;
                         material.BackTransparency = material.Transparency;
                     }
                 }
@@ -653,8 +656,10 @@ namespace ElviDex.Public.Rhino.Material
                 catch (Exception ex)
                 {
                     // Any failure, including a non-success status, becomes an error message with a
-                    // null result; a partly written file may remain.
+                    // null result; a partly written or unreadable file is deleted so that the cache
+                    // check above never reuses it.
                     AddRuntimeMessage(msg, _error, ex.Message);
+                    File.Delete(localFilename);
                     return null;
                 }
             }
@@ -700,9 +705,9 @@ namespace ElviDex.Public.Rhino.Material
         public bool CheckImageSize(string localFilename, IList<Tuple<int, string>> msg)
         {
             bool ret = true;
-            // The bitmap is not disposed here, so the file stays locked until it is finalised;
-            // unreadable files throw to the caller.
-            Bitmap bm = new Bitmap(localFilename);
+            // The bitmap is disposed when the check ends, which releases the file; unreadable
+            // files throw to the caller.
+            using Bitmap bm = new Bitmap(localFilename);
 
             if (bm.Width != bm.Height)
             {
