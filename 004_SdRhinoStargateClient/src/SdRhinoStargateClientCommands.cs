@@ -114,6 +114,7 @@ namespace SdRhinoStargateClient
 					return;
 				}
 
+				StargateClient socket = null;
 				try
 				{
 					// Only the first endpoint value is used; an empty map gives null and is
@@ -125,7 +126,7 @@ namespace SdRhinoStargateClient
 					}
 					// The socket must be initialised before registering, and registering must
 					// finish before handlers are added.
-					var socket = new StargateClient(stargateEndPoint, platformClient.AuthenticationClient);
+					socket = new StargateClient(stargateEndPoint, platformClient.AuthenticationClient);
 					await socket.InitAsync();
 
 					string clientName = "Rhino 6";
@@ -170,15 +171,17 @@ namespace SdRhinoStargateClient
 						SdRhStargateIocContainer.Container);
 
 					// Stored last, so a failure in any earlier step leaves the previous client in
-					// place.
+					// place; the new one is then disposed.
 					SdRhinoStargateClient.Instance.SetStargateClient(socket, clientId);
 				}
 				catch (StargateException ex)
 				{
+					socket?.Dispose();
 					RhinoApp.WriteLine($"A ElviDex Stargate exception happened in command {EnglishName}: {ex.Message}");
 				}
 				catch (Exception ex)
 				{
+					socket?.Dispose();
 					RhinoApp.WriteLine($"An exception happened in command {EnglishName}: {ex.Message}");
 				}
 			});

@@ -81,10 +81,14 @@ namespace SdRhinoStargateClient.StargateCommandHandlers
 
 			var assets = facade.GeometryBackendClient.GetAllOutputAssetsForFormat(
 					context, compResult, "sdtf");
-			// Picks the sdTF asset of the requested output. If no asset matches, asset is null and
-			// the next line throws.
+			// Picks the sdTF asset of the requested output.
 			IGeometryBackendAsset asset = assets.FirstOrDefault(x => x.OutputId == data.Output.Id);
-			Stream structAssetStream = await asset.GetStream();
+			if (asset == null)
+			{
+				throw new StargateException($"No sdTF asset found for output {data.Output.Id} of model {data.Model.Id}.");
+			}
+			// Disposed when the request ends, on every path.
+			using Stream structAssetStream = await asset.GetStream();
 
 			// The chunk is looked up again in the parsed asset, since the computed DTO and the
 			// asset file can disagree.
