@@ -200,14 +200,15 @@ namespace ElviDex.Tests.GhClient
         [Theory]
         [InlineData(typeof(ElviDexSavedStateInputsComponent))]
         [InlineData(typeof(ElviDexSavedStateOutputsComponent))]
-        public void SavedStateComponentsOfAModelWithoutParametersOrOutputsSolveOnce(Type type)
+        public async Task SavedStateComponentsOfAModelWithoutParametersOrOutputsSolveOnce(Type type)
         {
             var state = new Param_GenericObject();
             state.SetPersistentData(new ElviDexSavedState { PlatformBackendModelId = "m6" }.CreateGoo());
             host.Document.AddObject(state, false);
             var component = (GH_Component)Activator.CreateInstance(type);
 
-            Assert.True(Task.Run(() => Wire(component, state, "Saved State")).Wait(TimeSpan.FromSeconds(30)));
+            var solved = Task.Run(() => Wire(component, state, "Saved State"));
+            Assert.Same(solved, await Task.WhenAny(solved, Task.Delay(TimeSpan.FromSeconds(30))));
             Assert.Empty(component.Params.Output);
         }
 
