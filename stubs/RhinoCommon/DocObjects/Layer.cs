@@ -39,6 +39,11 @@ namespace Rhino.DocObjects
             return children == null || children.Length == 0 ? null : children;
         }
 
+        internal Layer Duplicate()
+        {
+            return (Layer)MemberwiseClone();
+        }
+
         public static bool IsValidName(string name)
         {
             return !string.IsNullOrWhiteSpace(name)

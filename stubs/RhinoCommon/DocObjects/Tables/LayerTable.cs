@@ -28,19 +28,11 @@ namespace Rhino.DocObjects.Tables
         {
             if (!Layer.IsValidName(layer.Name))
                 return -1;
-            var added = new Layer
-            {
-                Id = layer.Id == Guid.Empty ? Guid.NewGuid() : layer.Id,
-                Index = layers.Count,
-                Document = doc,
-                Name = layer.Name,
-                ParentLayerId = layer.ParentLayerId,
-                Color = layer.Color,
-                PlotColor = layer.PlotColor,
-                PlotWeight = layer.PlotWeight,
-                RenderMaterial = layer.RenderMaterial,
-                RenderMaterialIndex = layer.RenderMaterialIndex
-            };
+            var added = layer.Duplicate();
+            if (added.Id == Guid.Empty)
+                added.Id = Guid.NewGuid();
+            added.Index = layers.Count;
+            added.Document = doc;
             layers.Add(added);
             return added.Index;
         }
