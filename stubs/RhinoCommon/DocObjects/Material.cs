@@ -13,6 +13,7 @@ namespace Rhino.DocObjects
         public static double MaxShine => 255.0;
 
         public int Index { get; internal set; } = -1;
+        public bool IsDeleted { get; }
         public Color DiffuseColor { get; set; } = Color.FromArgb(128, 128, 128);
         public Color EmissionColor { get; set; } = Color.Black;
         public Color SpecularColor { get; set; } = Color.White;

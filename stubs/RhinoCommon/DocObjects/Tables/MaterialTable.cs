@@ -10,6 +10,8 @@ namespace Rhino.DocObjects.Tables
 
         public Material this[int index] => materials[index];
 
+        public int Count => materials.Count;
+
         /// <summary>Adds the material and returns its index.</summary>
         public int Add(Material material)
         {

@@ -368,9 +368,10 @@ namespace ElviDex.Common.Rhino.Attributes
       // mapping only matches across sessions when the material type defines a stable hash.
       var value = doc.Strings.GetValue(ELVIDEXMATERIALS_SECTION_KEY, hashCode.ToString());
 
-      // A missing entry or a non-numeric value counts as not found and leads to a new material;
-      // the stored index is not checked against the table.
-      if (!string.IsNullOrEmpty(value) && int.TryParse(value, out int parsedIndex))
+      // A missing entry, a non-numeric value, or an index that is outside the table or names a
+      // deleted material counts as not found and leads to a new material.
+      if (!string.IsNullOrEmpty(value) && int.TryParse(value, out int parsedIndex)
+        && parsedIndex >= 0 && parsedIndex < doc.Materials.Count && !doc.Materials[parsedIndex].IsDeleted)
       {
         foundIndex = parsedIndex;
         return true;
