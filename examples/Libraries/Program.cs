@@ -30,7 +30,7 @@ using Rhino.UI;
 namespace Libraries
 {
     /// <summary>
-    /// A caller of the ElviDex libraries: builds the container as the plug-ins do and runs each library job (L1-L7) on data of its own.
+    /// A caller of the ElviDex libraries: builds the container as the plug-ins do and runs each library job on data of its own.
     /// </summary>
     public static class Program
     {
@@ -43,7 +43,7 @@ namespace Libraries
             mesh.Faces.AddFace(0, 1, 2, 3);
             var point = new Point3d(1, 2, 3);
 
-            Console.WriteLine("L1 Grasshopper trees to a glTF asset:");
+            Console.WriteLine("Grasshopper trees to a glTF asset:");
             var tree = new GH_Structure<IGH_Goo>();
             tree.Append(new GH_ObjectWrapper(new SdGhObjectAttributes(mesh, new Dictionary<string, object> { { "color", Color.Orange } })), new GH_Path(0));
             tree.Append(new GH_Curve(new PolylineCurve(new[] { Point3d.Origin, new Point3d(1, 0, 0), new Point3d(1, 1, 0) })), new GH_Path(0));
@@ -53,13 +53,13 @@ namespace Libraries
             foreach (var node in gltf.Scenes.SelectMany(s => s.Nodes))
                 PrintNode(node, "  ");
 
-            Console.WriteLine("L2 Disallowed native components:");
+            Console.WriteLine("Disallowed native components:");
             var disallowed = container.Resolve<IGhxDisallowedNativeComponents>().DisallowedNativeComponents.ToList();
             Console.WriteLine($"  {disallowed.Count} components, {disallowed.Count(c => c.OmitFromIdList)} omitted from the id list");
             foreach (var c in disallowed.Take(3).Concat(disallowed.Where(c => c.OmitFromIdList).Take(2)))
                 Console.WriteLine($"  {c.ComponentId} {c.Name}, plug-in {c.PluginId}, omit {c.OmitFromIdList}");
 
-            Console.WriteLine("L3 General exporter:");
+            Console.WriteLine("General exporter:");
             var general = container.Resolve<IGhGeneralExporter>();
             var bitmap = new Bitmap(8, 8);
             using (var g = Graphics.FromImage(bitmap))
@@ -71,7 +71,7 @@ namespace Libraries
                 Console.WriteLine($"  {asset.ContentType} .{asset.FileExtension}: {asset.Data.Length} bytes"
                     + (asset.ContentType.StartsWith("text/") ? $", text {JToken.FromObject(Encoding.UTF8.GetString(asset.Data)).ToString(Newtonsoft.Json.Formatting.None)}" : ""));
 
-            Console.WriteLine("L4 Geometry exporter:");
+            Console.WriteLine("Geometry exporter:");
             var doc = new RhinoDoc();
             var goos = new IGH_Goo[] { new GH_Mesh(mesh), new GH_Point(point), new GH_String("text") };
             foreach (var asset in container.Resolve<IGhGeometryExporter>().BakeAndExportGeometry(goos, doc, new ObjectAttributes { Name = "part" }, new RhObjectExporterOptions(ExportFormat.Format3DM)))
@@ -79,13 +79,13 @@ namespace Libraries
                     + string.Join(", ", File3dm.FromByteArray(asset.Data).Objects.Select(o => $"{o.Geometry.GetType().Name} \"{o.Attributes.Name}\"")));
             Console.WriteLine($"  document objects: {doc.Objects.Count}");
 
-            Console.WriteLine("L5 Goos:");
+            Console.WriteLine("Goos:");
             var json = JObject.Parse("{\"trigger\":\"click\",\"animations\":[{\"duration\":2,\"translation\":[1,0,0]}]}");
             var properties = new SdPropertyFactory().PropertyList(json);
             foreach (var goo in new IGH_Goo[] { new ExportOptionsGoo(options), new SdAnimationGoo(new SdAnimation(properties)), new SdAnimationEventGoo(new SdAnimationEvent(properties)) })
                 Console.WriteLine($"  {goo.GetType().Name} duplicate: {string.Join(" ", goo.Duplicate().ToString().Split((char[])null, StringSplitOptions.RemoveEmptyEntries))}");
 
-            Console.WriteLine("L6 Filesystem utilities:");
+            Console.WriteLine("Filesystem utilities:");
             var utils = container.Resolve<IFilesystemUtils>();
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             var text = Path.Combine(folder, "note.txt");
@@ -103,7 +103,7 @@ namespace Libraries
                 Console.WriteLine($"  read {read.Width}x{read.Height}, pixel {read.GetPixel(0, 0).Name}");
             Directory.Delete(folder, true);
 
-            Console.WriteLine("L7 Materials to Rhino display materials:");
+            Console.WriteLine("Materials to Rhino display materials:");
             var converter = container.Resolve<ISdToRhMaterialConverter>();
             foreach (var mat in new[] { new Material { TypeFamily = 3, Color = Color.Orange, Transparency = 0.2, Texture = bitmap },
                 new Material { Version = MaterialVersion.V2, Color = Color.FromArgb(128, Color.Orange), Metalness = 0.4, AlphaMode = MaterialAlphaMode.Blend, Texture = bitmap } })
