@@ -15,7 +15,7 @@ namespace ElviDex.SDK.GeometryBackend.DTO
         [JsonProperty("defval")] public string Defval { get; set; }
         [JsonProperty("min")] public decimal? Min { get; set; }
         [JsonProperty("max")] public decimal? Max { get; set; }
-        [JsonProperty("decimalplaces")] public int? DecimalPaces { get; set; }
+        [JsonProperty("decimalplaces")] public int? DecimalPlaces { get; set; }
         [JsonProperty("choices")] public List<string> Choices { get; set; }
         [JsonProperty("hidden")] public bool Hidden { get; set; }
         [JsonProperty("order")] public int? Order { get; set; }

@@ -15,7 +15,7 @@ namespace ElviDex.Tests.Sdk
     public class ParameterDataBuilderTests
     {
         private static GeometryBackendParameterDto Parameter(ParameterTypeEnum type, decimal? max = null, params string[] choices)
-            => new GeometryBackendParameterDto { Id = "p", Name = "P", Type = type, Min = -9, Max = max, DecimalPaces = 2, Choices = new System.Collections.Generic.List<string>(choices) };
+            => new GeometryBackendParameterDto { Id = "p", Name = "P", Type = type, Min = -9, Max = max, DecimalPlaces = 2, Choices = new System.Collections.Generic.List<string>(choices) };
 
         /// <summary>
         /// expected null: the builder rejects the value.
