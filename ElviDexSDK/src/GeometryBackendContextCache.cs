@@ -30,9 +30,9 @@ namespace ElviDex.SDK.GeometryBackend
                 OwnerScope = ownerScope;
             }
 
-            public static CacheKey Create(string parameterId, bool ownerScope)
+            public static CacheKey Create(string modelId, bool ownerScope)
             {
-                return new CacheKey(parameterId, ownerScope);
+                return new CacheKey(modelId, ownerScope);
             }
 
             public bool Equals(CacheKey x, CacheKey y)
