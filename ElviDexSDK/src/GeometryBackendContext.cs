@@ -110,13 +110,13 @@ namespace ElviDex.SDK.GeometryBackend
         /// <inheritdoc/>
         public async Task<bool> RefreshSession()
         {
-            var newContext = await GeometryBackendClient.RefreshSession(this);
-            var newSessionId = GeometryBackendClient.GetSessionId(newContext);
+            var newModelData = await GeometryBackendClient.RefreshSession(this);
+            var newSessionId = GeometryBackendClient.GetSessionId(newModelData);
 
             // On a failed refresh the old ModelData and SessionId are kept and false is returned.
             if (newSessionId != default)
             {
-                ModelData = newContext;
+                ModelData = newModelData;
                 SessionId = newSessionId;
                 return true;
             }
