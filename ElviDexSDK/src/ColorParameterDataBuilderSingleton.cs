@@ -41,8 +41,7 @@ namespace ElviDex.SDK.GeometryBackend
             // Only a System.Drawing.Color is converted; any other type ends in the error below.
             if (data is Color colorData)
             {
-                string converted = HexConverter(colorData);
-                return new ParameterData(parameter.Id, converted);
+                return new ParameterData(parameter.Id, HexConverter(colorData));
             }
 
 

@@ -34,8 +34,7 @@ public abstract class GeometryBackendClientBase : BaseHttpClient
         var response = await GenericGeometryBackendRequest(url, type, token, headers, requestData);
         // The response is parsed as Tresponse; GeometryBackendError is the error type given for a
         // body that does not parse.
-        var success = await response.TryParseJson<Tresponse, GeometryBackendError>(true);
-        return success;
+        return await response.TryParseJson<Tresponse, GeometryBackendError>(true);
     }
 
     /// <summary>
