@@ -35,10 +35,10 @@ public class NumberParameterDataBuilderSingleton : IParameterDataBuilder
 
         // Rounding happens before the range check, so a value just outside a bound can round onto
         // it. Example: with 2 decimal places and Max 5, input 5.004 becomes 5.00 and passes.
-        value = System.Math.Round((value), (int)parameter.DecimalPlaces);
+        value = System.Math.Round(value, (int)parameter.DecimalPlaces);
 
         // Min and Max are read with .Value, so both must be set for number parameters.
-        if (value < System.Convert.ToDecimal(parameter.Min.Value) || value > System.Convert.ToDecimal(parameter.Max.Value))
+        if (value < parameter.Min.Value || value > parameter.Max.Value)
         {
             throw new System.ArgumentOutOfRangeException($"{paramDescription}: Value must be between {parameter.Min} and {parameter.Max}.");
         }
