@@ -5,7 +5,7 @@ using System.Drawing;
 namespace ElviDex.SDK.GeometryBackend
 {
     /// <summary>
-    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="ColorParameterDto"/>
+    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="DTO.ParameterTypeEnum.Color"/>
     /// </summary>
     public class ColorParameterDataBuilderSingleton : IParameterDataBuilder
     {
@@ -49,7 +49,7 @@ namespace ElviDex.SDK.GeometryBackend
         }
 
         /// <summary>
-        /// <c>true</c> if parameter type equals <see cref="ColorParameterDto"/>
+        /// <c>true</c> if parameter type equals <see cref="DTO.ParameterTypeEnum.Color"/>
         /// <br/>
         /// <c>false</c> in all other cases
         /// </summary>

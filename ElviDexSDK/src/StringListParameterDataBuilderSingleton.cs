@@ -4,7 +4,7 @@ using System;
 namespace ElviDex.SDK.GeometryBackend
 {
     /// <summary>
-    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="StringListParameterDto"/>
+    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="DTO.ParameterTypeEnum.StringList"/>
     /// </summary>
     public class StringListParameterDataBuilderSingleton : IParameterDataBuilder
     {
@@ -81,7 +81,7 @@ namespace ElviDex.SDK.GeometryBackend
         }
 
         /// <summary>
-        /// <c>true</c> if parameter type equals <see cref="StringListParameterDto"/>
+        /// <c>true</c> if parameter type equals <see cref="DTO.ParameterTypeEnum.StringList"/>
         /// <c>false</c> in all other cases
         /// </summary>
         public bool IsSupported(DTO.GeometryBackendParameterDto parameter, object data)

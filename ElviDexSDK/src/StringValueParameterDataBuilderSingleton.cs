@@ -4,7 +4,7 @@ using System;
 namespace ElviDex.SDK.GeometryBackend
 {
     /// <summary>
-    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="StringParameterDto"/>
+    /// A <see cref="IParameterDataBuilder"/> implementation for parameters of type <see cref="DTO.ParameterTypeEnum.String"/>
     /// </summary>
     public class StringValueParameterDataBuilderSingleton : IParameterDataBuilder
     {
