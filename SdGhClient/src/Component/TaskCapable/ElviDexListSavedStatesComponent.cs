@@ -199,11 +199,11 @@ namespace SdGhClient.Component.TaskCapable
             }
         }
 
-        bool TryGetCategoryInput(IGH_DataAccess DA, out string cagetory)
+        bool TryGetCategoryInput(IGH_DataAccess DA, out string category)
         {
-            cagetory = string.Empty;
+            category = string.Empty;
 
-            if (!DA.GetData(idxCategoryInput, ref cagetory))
+            if (!DA.GetData(idxCategoryInput, ref category))
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Invalid category value.");
                 return false;
