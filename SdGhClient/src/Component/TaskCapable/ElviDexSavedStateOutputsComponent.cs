@@ -40,7 +40,7 @@ namespace SdGhClient.Component.TaskCapable
         /// created; it is persisted so a reloaded document fills the same outputs instead of adding
         /// new ones.
         /// </summary>
-        private Dictionary<string, int> chunkdIdOutputParamIndexDict = new Dictionary<string, int>();
+        private Dictionary<string, int> chunkIdOutputParamIndexDict = new Dictionary<string, int>();
 
         private int idxSavedStateInput = -1;
 
@@ -82,7 +82,7 @@ namespace SdGhClient.Component.TaskCapable
                 var buffer = reader.GetByteArray(SERIALIZE_OUTPUT_IDS);
                 // Replaces the whole map, so the output indices on file must match the output
                 // parameters restored by base.Read.
-                chunkdIdOutputParamIndexDict = buffer.Deserialize<Dictionary<string, int>>();
+                chunkIdOutputParamIndexDict = buffer.Deserialize<Dictionary<string, int>>();
             }
             return base.Read(reader);
         }
@@ -94,8 +94,8 @@ namespace SdGhClient.Component.TaskCapable
 
             // An empty map is not written, so a file saved before the first solve reloads with no
             // map and outputs are created again.
-            if (chunkdIdOutputParamIndexDict.Any())
-                writer.SetByteArray(SERIALIZE_OUTPUT_IDS, chunkdIdOutputParamIndexDict.Serialize());
+            if (chunkIdOutputParamIndexDict.Any())
+                writer.SetByteArray(SERIALIZE_OUTPUT_IDS, chunkIdOutputParamIndexDict.Serialize());
 
             return base.Write(writer);
         }
@@ -138,14 +138,14 @@ namespace SdGhClient.Component.TaskCapable
             var outputIdxSet = new List<int>();
             foreach (var resultChunk in result)
             {
-                if (!chunkdIdOutputParamIndexDict.ContainsKey(resultChunk.ChunkDto.Id))
+                if (!chunkIdOutputParamIndexDict.ContainsKey(resultChunk.ChunkDto.Id))
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Remark,
                         $"No component output found for output chunk {resultChunk.ChunkDto.Name}");
                     continue;
                 }
 
-                var outputParamIdx = chunkdIdOutputParamIndexDict[resultChunk.ChunkDto.Id];
+                var outputParamIdx = chunkIdOutputParamIndexDict[resultChunk.ChunkDto.Id];
                 // Records which outputs got a matching chunk, even when setting its data fails, so
                 // it is not reported again as unmatched below.
                 outputIdxSet.Add(outputParamIdx);
@@ -178,7 +178,7 @@ namespace SdGhClient.Component.TaskCapable
         {
             // Runs only once per instance; later results, even from another model, never add or
             // remove outputs.
-            if (chunkdIdOutputParamIndexDict.Count > 0)
+            if (chunkIdOutputParamIndexDict.Count > 0)
                 return false;
 
             foreach (var item in result)
@@ -193,12 +193,12 @@ namespace SdGhClient.Component.TaskCapable
                 if (Params.RegisterOutputParam(ghParam))
                 {
                     // note: keep a record of the chunk id in order to set data corectly on subsequent solves.
-                    chunkdIdOutputParamIndexDict.Add(chunk.Id, Params.Output.IndexOf(ghParam));
+                    chunkIdOutputParamIndexDict.Add(chunk.Id, Params.Output.IndexOf(ghParam));
                 }
             }
 
             // With no output created there is nothing to solve again for, so the cycle is skipped.
-            if (chunkdIdOutputParamIndexDict.Count == 0)
+            if (chunkIdOutputParamIndexDict.Count == 0)
                 return false;
             Params.OnParametersChanged();
             AddRuntimeMessage(GH_RuntimeMessageLevel.Blank, "Outputs have been added to the component.");
