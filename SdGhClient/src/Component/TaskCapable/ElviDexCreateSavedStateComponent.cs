@@ -534,7 +534,7 @@ namespace SdGhClient.Component.TaskCapable
                 }
 
                 // Create the actual saved state
-                var fobj = await facade.PlatformClient.SavedStateApi.Create(new SavedStateCreateDto()
+                var createResponse = await facade.PlatformClient.SavedStateApi.Create(new SavedStateCreateDto()
                 {
                     Name = name,
                     Description = description,
@@ -545,7 +545,7 @@ namespace SdGhClient.Component.TaskCapable
                     Visibility = visibility
                 });
 
-                resultContext.CreatedSavedState = fobj.Data;
+                resultContext.CreatedSavedState = createResponse.Data;
             }
           
             return resultContext;
