@@ -26,12 +26,12 @@ namespace SdGhClient.Component.Result
 		/// As in the computation context, inputs can't be added once ModelId is set. A repeated
 		/// index overwrites the earlier id.
 		/// </summary>
-		public void AddInput(int inputId, string sdParameterId)
+		public void AddInput(int inputIndex, string sdParameterId)
 		{
 			if (!string.IsNullOrEmpty(ModelId))
 				throw new ArgumentException("No inputs must be added after ModelId has been set.");
 
-			mapInputParamIndexToParameterId[inputId] = sdParameterId;
+			mapInputParamIndexToParameterId[inputIndex] = sdParameterId;
 		}
 
 		/// <summary>
