@@ -168,18 +168,18 @@ namespace SdGhClient.Component.TaskCapable
             foreach (var inputParameter in result)
             {
                 GeometryBackendParameterDto paramDef = inputParameter.ParameterDefinition;
-                string parameterModelId = paramDef.Id;
+                string parameterId = paramDef.Id;
                 bool isSdtfAsset = inputParameter.IsSdtfType;
 
                 // Parameters that have no recorded output, for example those from another model,
                 // are skipped with a warning.
-                if (!parameterIdOutputParamIndexDict.ContainsKey(parameterModelId))
+                if (!parameterIdOutputParamIndexDict.ContainsKey(parameterId))
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, $"No component output found for model parameter {paramDef.Name}");
                     continue;
                 }
 
-                int outParamIdx = parameterIdOutputParamIndexDict[parameterModelId];
+                int outParamIdx = parameterIdOutputParamIndexDict[parameterId];
                 valuesToSetIndices.Add(outParamIdx);
 
                 if (isSdtfAsset)
