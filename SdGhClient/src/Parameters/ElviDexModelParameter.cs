@@ -39,15 +39,15 @@ namespace SdGhClient.Parameters
             var platformUrl = svc.PlatformClient.GetPlatformFrontendUrl();
 
             // Show at most MaxMenuItems items, otherwise UI might hang
-            var openWorkflow = new ToolStripMenuItem();
-            openWorkflow.Text = $"Open in ElviDex platform";
+            var openInPlatform = new ToolStripMenuItem();
+            openInPlatform.Text = $"Open in ElviDex platform";
             // Null or invalid goo is dropped before the cap of MaxMenuItems entries is applied.
             var models = m_data.Where(x => x != null && x.IsValid).Select(x => x.Value).Take(MaxMenuItems).ToList();
             foreach(var model in models)
             {
                 // The entry shows the model title; two models with the same title look alike in
                 // the menu.
-                var menuItem = openWorkflow.DropDownItems.Add(model.Title);
+                var menuItem = openInPlatform.DropDownItems.Add(model.Title);
                 menuItem.Click += (s,e) =>
                 {
                     var slug = model?.Slug;
@@ -59,7 +59,7 @@ namespace SdGhClient.Parameters
                     }
                 };
             }
-            menu.Items.Add(openWorkflow);
+            menu.Items.Add(openInPlatform);
         }
     }
 }
