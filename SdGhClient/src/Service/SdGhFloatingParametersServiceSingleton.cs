@@ -249,8 +249,7 @@ public class SdGhFloatingParametersServiceSingleton : ISdGhFloatingParametersSer
 
         if (null == existingGroup)
         {
-            var group = CreateGroup(groupName);
-            return group;
+            return CreateGroup(groupName);
         }
         else
         {

@@ -103,8 +103,7 @@ namespace SdGhClient.Component.TaskCapable
                 parameterIdOutputParamIndexDict = x.Deserialize<Dictionary<string, int>>();
             }
 
-            bool result = base.Read(reader);
-            return result;
+            return base.Read(reader);
         }
 
         public void VariableParameterMaintenance()
@@ -125,8 +124,7 @@ namespace SdGhClient.Component.TaskCapable
                 writer.SetByteArray(SERIALIZE_OUTPUTS_IDS, parameterIdOutputParamIndexDict.Serialize<Dictionary<string, int>>());
             }
 
-            bool result = base.Write(writer);
-            return result;
+            return base.Write(writer);
         }
 
         #endregion
