@@ -97,10 +97,10 @@ namespace SdGhClient.Component.TaskCapable
 
             if (reader.ItemExists(SERIALIZE_OUTPUTS_IDS))
             {
-                byte[] x = reader.GetByteArray(SERIALIZE_OUTPUTS_IDS);
+                byte[] buffer = reader.GetByteArray(SERIALIZE_OUTPUTS_IDS);
                 // Replaces the map as a whole. The outputs themselves are restored by base.Read,
                 // and the two must stay in step or values go to the wrong index.
-                parameterIdOutputParamIndexDict = x.Deserialize<Dictionary<string, int>>();
+                parameterIdOutputParamIndexDict = buffer.Deserialize<Dictionary<string, int>>();
             }
 
             return base.Read(reader);
