@@ -38,7 +38,7 @@ namespace SdGhClient.Service
         /// </summary>
         public async Task<IEnumerable<GeometryBackendParameterDto>> GetParametersToIncludeOnGhCanvasAsync(ElviDexModel model)
         {
-            var sessionContext = await this.facade.GeometryBackendContextCache.GetContextAsync(model.PlatformBackendModelId, true); ;
+            var sessionContext = await this.facade.GeometryBackendContextCache.GetContextAsync(model.PlatformBackendModelId, true);
             return this.GetParametersToIncludeOnGhCanvas(sessionContext);
         }
 

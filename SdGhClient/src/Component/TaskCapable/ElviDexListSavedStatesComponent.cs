@@ -54,7 +54,7 @@ namespace SdGhClient.Component.TaskCapable
 
         public ElviDexListSavedStatesComponent() : base("List Saved States", "ListSavedStates", "List the Saved States associated with a ElviDex model. Local use only!", "ElviDex", "Client plugin")
         {
-            floatingParametersService = SdGhClientContainer.Container.Resolve<ISdGhFloatingParametersService>(); ;
+            floatingParametersService = SdGhClientContainer.Container.Resolve<ISdGhFloatingParametersService>();
         }
 
         protected override System.Drawing.Bitmap Icon
