@@ -24,8 +24,8 @@ using Xunit;
 namespace ElviDex.Tests.GhClient
 {
     /// <summary>
-    /// The Grasshopper plug-in's jobs (G1-G10) and their rules, through its components placed on a stand-in document as a
-    /// user places them, against the stand-in server.
+    /// What the Grasshopper plug-in's components do and the rules they keep, through the components placed on a stand-in
+    /// document as a user places them, against the stand-in server.
     /// </summary>
     [Collection(StandInServerCollection.Name)]
     public class GhClientTests
@@ -38,9 +38,9 @@ namespace ElviDex.Tests.GhClient
             this.server = server;
         }
 
-        #region Jobs
+        #region What the components do
 
-        /// <summary>G1, with each category's filter.</summary>
+        /// <summary>List Models: each category's filter.</summary>
         [Theory]
         [InlineData("mymodels", "", "table")]
         [InlineData("mymodels", "TAB", "table")]
@@ -53,7 +53,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Equal(slugs, Slugs(Models(category, filter)));
         }
 
-        /// <summary>G2</summary>
+        /// <summary>ElviDex Model Properties: the model's properties, or an error without a model.</summary>
         [Fact]
         public void ModelPropertiesGivesTheModelsPropertiesOrAnError()
         {
@@ -64,7 +64,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Contains("[Error] Invalid model value.", Host.Messages(unwired));
         }
 
-        /// <summary>G3</summary>
+        /// <summary>List Saved States: the model's saved states of each category.</summary>
         [Theory]
         [InlineData("mystates", "table", "Wide table")]
         [InlineData("all", "table", "Wide table,Public table,Shared table")]
@@ -74,7 +74,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Equal(names, string.Join(",", Values<ElviDexSavedStateGoo>(SavedStates(Models(), category, filter), "Saved State").Select(s => s.Value.Name)));
         }
 
-        /// <summary>G4</summary>
+        /// <summary>Saved State Inputs: an output per parameter, holding the saved state's value.</summary>
         [Fact]
         public void SavedStateInputsAddsAnOutputPerParameterAndFillsItWithTheStatesValue()
         {
@@ -86,7 +86,7 @@ namespace ElviDex.Tests.GhClient
             Assert.IsType<GH_Mesh>(Assert.Single(Values<IGH_Goo>(inputs, "Top")));
         }
 
-        /// <summary>G5</summary>
+        /// <summary>Saved State Outputs: an output per chunk, holding the computed data.</summary>
         [Fact]
         public void SavedStateOutputsAddsAnOutputPerChunkAndFillsItWithTheComputedData()
         {
@@ -98,7 +98,7 @@ namespace ElviDex.Tests.GhClient
             Assert.IsType<GH_Mesh>(Assert.Single(Values<IGH_Goo>(outputs, "Top mesh")));
         }
 
-        /// <summary>G6</summary>
+        /// <summary>Computation: the model's inputs and outputs, computed when the button is pressed.</summary>
         [Fact]
         public void ComputationAddsTheModelsInputsAndOutputsAndComputesWhenPressed()
         {
@@ -120,7 +120,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Contains(Host.Messages(computation), m => m.StartsWith("[Warning]") && m.Contains("Width (Id: width, Type: Float): Value must be between 0.5 and 5."));
         }
 
-        /// <summary>G7</summary>
+        /// <summary>Create Saved State: a saved state with the input values.</summary>
         [Fact]
         public void CreateSavedStateCreatesTheStateWithTheInputValues()
         {
@@ -134,7 +134,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Equal(created.Id, Assert.Single(Values<ElviDexSavedStateGoo>(SavedStates(Models("bookmarked"), "mystates", created.Name), "Saved State")).Value.Id);
         }
 
-        /// <summary>G8</summary>
+        /// <summary>List Models' model menu: opens the model in the platform.</summary>
         [Fact]
         public void ModelMenuOpensTheModelInThePlatform()
         {
@@ -145,7 +145,7 @@ namespace ElviDex.Tests.GhClient
             Assert.Equal(new[] { "Open in ElviDex platform > Table" }, clicked);
         }
 
-        /// <summary>G9</summary>
+        /// <summary>List Saved States' menu: loads the saved state's inputs and outputs, and opens it in the platform.</summary>
         [Fact]
         public void SavedStateMenuLoadsTheStatesInputsAndOutputsAndOpensIt()
         {
@@ -159,7 +159,7 @@ namespace ElviDex.Tests.GhClient
                     .Objects().OfType<IGH_Param>().Single(p => p.Name == "Width").VolatileData.AllData(true)));
         }
 
-        /// <summary>G10</summary>
+        /// <summary>Bake: Computation, Saved State Inputs and Saved State Outputs bake their outputs' geometry.</summary>
         [Fact]
         public void BakeAddsTheOutputsGeometryToTheDocument()
         {
