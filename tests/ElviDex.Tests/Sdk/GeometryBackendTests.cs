@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using ElviDex.SDK;
@@ -107,7 +108,7 @@ namespace ElviDex.Tests.Sdk
             await owner.RefreshSession();
 
             Assert.Contains("Parameter legs", error.ErrorResponse.Message);
-            Assert.Equal(403, (int)forbidden.HttpResponseMessage.StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, forbidden.HttpResponseMessage.StatusCode);
             Assert.Equal("42", owner.ModelData.Parameters["seed"].Defval);
         }
 
@@ -118,7 +119,7 @@ namespace ElviDex.Tests.Sdk
 
             var error = await Assert.ThrowsAsync<GeometryBackendClientError>(() => sdk.GeometryBackendClient.GetAsset(context, context.BaseRequestUri + "/nothing"));
 
-            Assert.Equal(404, (int)error.HttpResponseMessage.StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, error.HttpResponseMessage.StatusCode);
         }
 
         /// <summary>
