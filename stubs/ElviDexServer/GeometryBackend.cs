@@ -79,7 +79,7 @@ namespace ElviDexServer
             app.MapGet(Api + "/session/{sessionId}/asset/{assetId}", (HttpContext c, string sessionId, string assetId) =>
                 InSession(state, c, sessionId, modelId => state.Assets.TryGetValue(assetId, out var asset)
                     ? Results.Bytes(asset, SdtfContentType)
-                    : Error(404, $"Asset {assetId} not found.")));
+                    : Error(StatusCodes.Status404NotFound, $"Asset {assetId} not found.")));
 
             app.MapPost(Api + "/session/{sessionId}/close", (HttpContext c, string sessionId) => InSession(state, c, sessionId, modelId =>
             {
@@ -98,9 +98,9 @@ namespace ElviDexServer
             lock (state)
             {
                 if (!state.ModelTokens.TryGetValue(SignIn.Bearer(context) ?? "", out var token) || token.BackendModelId != modelId)
-                    return Error(401, "Invalid token for this model.", "Unauthorized");
+                    return Error(StatusCodes.Status401Unauthorized, "Invalid token for this model.", "Unauthorized");
                 if (scope != null && !token.Scopes.Contains(scope))
-                    return Error(403, $"The token lacks the scope {scope}.", "Forbidden");
+                    return Error(StatusCodes.Status403Forbidden, $"The token lacks the scope {scope}.", "Forbidden");
                 return handler();
             }
         }
@@ -111,7 +111,7 @@ namespace ElviDexServer
             lock (state)
             {
                 if (!state.Sessions.TryGetValue(sessionId, out modelId))
-                    return Error(404, $"Session {sessionId} not found.", "NotFound");
+                    return Error(StatusCodes.Status404NotFound, $"Session {sessionId} not found.", "NotFound");
             }
             return Authorized(state, context, modelId, null, () => handler(modelId));
         }
@@ -222,7 +222,7 @@ namespace ElviDexServer
                 var parameter = parameters[id];
                 var problem = parameter == null ? "is not a parameter of the model" : Problem(parameter, Text(value));
                 if (problem != null)
-                    return Results.Json(new { error = "SdParameterValidationError", desc = "Invalid parameter value", message = $"Parameter {id} {problem}." }, statusCode: 400);
+                    return Results.Json(new { error = "SdParameterValidationError", desc = "Invalid parameter value", message = $"Parameter {id} {problem}." }, statusCode: StatusCodes.Status400BadRequest);
             }
             return handler();
         }

@@ -17,7 +17,7 @@ namespace ElviDexServer
             {
                 var found = state.Find("users", id);
                 if (found == null)
-                    return Error(404, $"User {id} not found.");
+                    return Error(StatusCodes.Status404NotFound, $"User {id} not found.");
                 var result = (JsonObject)found.DeepClone();
                 result["organization"] = state.Find("organizations", Text(found["organization_id"]))?.DeepClone();
                 return Data(result);
@@ -26,7 +26,7 @@ namespace ElviDexServer
             app.MapGet("/api/models/{id}", (HttpContext c, string id) => Signed(state, c, user =>
             {
                 var model = state.Find("models", id);
-                return model == null || !Visible(state, model, user) ? Error(404, $"Model {id} not found.") : Data(Model(model, c));
+                return model == null || !Visible(state, model, user) ? Error(StatusCodes.Status404NotFound, $"Model {id} not found.") : Data(Model(model, c));
             }));
 
             app.MapPost("/api/models/query", async (HttpContext c) =>
@@ -51,7 +51,7 @@ namespace ElviDexServer
                 {
                     var model = state.Find("models", Text(body["model_id"]));
                     if (model == null || !Visible(state, model, user))
-                        return Error(404, $"Model {Text(body["model_id"])} not found.");
+                        return Error(StatusCodes.Status404NotFound, $"Model {Text(body["model_id"])} not found.");
                     var now = DateTime.UtcNow.ToString("o");
                     body["id"] = Guid.NewGuid().ToString();
                     body["owner_id"] = user;
@@ -72,10 +72,10 @@ namespace ElviDexServer
                 {
                     var model = state.Find("models", Text(body["model_id"]));
                     if (model == null || !Visible(state, model, user))
-                        return Error(404, $"Model {Text(body["model_id"])} not found.");
+                        return Error(StatusCodes.Status404NotFound, $"Model {Text(body["model_id"])} not found.");
                     var scopes = body["scopes"].AsArray().Select(Text).ToArray();
                     if (scopes.Contains("group.owner") && Text(model["user_id"]) != user)
-                        return Error(403, "Only the model's owner gets the owner scope.");
+                        return Error(StatusCodes.Status403Forbidden, "Only the model's owner gets the owner scope.");
                     var token = Guid.NewGuid().ToString("N");
                     lock (state)
                     {
@@ -90,7 +90,7 @@ namespace ElviDexServer
         {
             var user = SignIn.UserId(state, context);
             if (user == null)
-                return Error(401, "Not signed in.");
+                return Error(StatusCodes.Status401Unauthorized, "Not signed in.");
             lock (state)
             {
                 return handler(user);

@@ -23,7 +23,7 @@ namespace ElviDexServer
             {
                 if (!context.WebSockets.IsWebSocketRequest || SignIn.UserId(state, context) == null)
                 {
-                    context.Response.StatusCode = context.WebSockets.IsWebSocketRequest ? 401 : 400;
+                    context.Response.StatusCode = context.WebSockets.IsWebSocketRequest ? StatusCodes.Status401Unauthorized : StatusCodes.Status400BadRequest;
                     return;
                 }
                 var client = new Client(await context.WebSockets.AcceptWebSocketAsync());
@@ -64,7 +64,7 @@ namespace ElviDexServer
             {
                 if (!clients.TryGetValue(id, out var client))
                 {
-                    return Error(404, $"No Stargate client with id {id} is registered.");
+                    return Error(StatusCodes.Status404NotFound, $"No Stargate client with id {id} is registered.");
                 }
                 var data = c.Request.ContentLength > 0 ? await Body(c) : new JsonObject();
                 var commandId = Guid.NewGuid().ToString();
@@ -75,11 +75,11 @@ namespace ElviDexServer
                 if (await Task.WhenAny(reply.Task, Task.Delay(ReplyTimeout)) != reply.Task)
                 {
                     client.Pending.TryRemove(commandId, out _);
-                    return Error(504, $"Client {id} did not reply to {type} in time.");
+                    return Error(StatusCodes.Status504GatewayTimeout, $"Client {id} did not reply to {type} in time.");
                 }
                 var answer = await reply.Task;
                 return answer["error"] != null
-                    ? Error(502, Text(answer["error"]))
+                    ? Error(StatusCodes.Status502BadGateway, Text(answer["error"]))
                     : Results.Text(answer["data"]?.ToJsonString() ?? "null", "application/json");
             });
         }
