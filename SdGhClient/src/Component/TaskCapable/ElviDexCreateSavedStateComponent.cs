@@ -134,7 +134,7 @@ namespace SdGhClient.Component.TaskCapable
 
         #endregion
 
-        #region AbstractElviDexTaskCapableComponent
+        #region ElviDexTaskCapableComponentBase
 
         protected override void AfterSolveInstance(IGH_DataAccess DA)
         {
