@@ -79,12 +79,12 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         IGltfV1Node childNode = this.CreateNodeFromBranch(branchName, branch, gltfV1);
         childrenNodes.Add(childNode);
       }
-      float[] floatArray = (float[])null;
+      float[] floatArray = null;
       // The rotation is set only for the newer format and only when asked for; otherwise the node
       // gets no transform.
       if (!gltfV1 & applyZUpToYUpTransformInCaseGltfV2)
         floatArray = this.TransformZUpToYUp.ToFloatArray(false);
-      return this.GltfV1ComponentFactory.GltfV1Node((IEnumerable<IGltfV1Node>)childrenNodes, name, floatArray);
+      return this.GltfV1ComponentFactory.GltfV1Node(childrenNodes, name, floatArray);
     }
 
     #endregion
@@ -98,21 +98,21 @@ namespace ElviDex.Public.Grasshopper.SdDtf
       // branch never end up in another.
       IRhGltfNodeBuilder instance = this.Container.Resolve<IRhGltfNodeBuilder>();
       int itemIndex = 0;
-      foreach (IGH_Goo grasshopperItem in (IEnumerable)branch)
+      foreach (IGH_Goo grasshopperItem in branch)
       {
         // Items are named by their position in the branch, and every item adds exactly one node,
         // so names stay aligned with item positions.
         string name = itemIndex.ToString();
         ++itemIndex;
-        object objectFromGrasshopper = (object)null;
-        IMaterial sdMaterial = (IMaterial)null;
+        object objectFromGrasshopper = null;
+        IMaterial sdMaterial = null;
         ISdGhObjectAttributes objectAttributes1;
         // A material is used only when the item carries attributes and a material can be read from
         // them; otherwise the item has none.
         if (this.GhCasting.TryExtractHyperAttribute(grasshopperItem, out objectAttributes1) 
           && this.GhCasting.TryGetMaterialFromAttributes(objectAttributes1, out IMaterial objectAttributes2, true))
           sdMaterial = objectAttributes2;
-        if (!this.GhCasting.UnwrapObjectFromGrasshopper((object)grasshopperItem, out objectFromGrasshopper))
+        if (!this.GhCasting.UnwrapObjectFromGrasshopper(grasshopperItem, out objectFromGrasshopper))
         {
           // An item that cannot be unwrapped still takes its slot as a null node, so later items
           // keep their positions.
@@ -120,7 +120,7 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         }
         else
         {
-          Mesh rhMesh = (Mesh)null;
+          Mesh rhMesh = null;
           Polyline rhPolyline = new Polyline();
           Point3d rhPoint = new Point3d();
           // Conversions are tried in order mesh, polyline, point; the first one that succeeds
@@ -144,8 +144,8 @@ namespace ElviDex.Public.Grasshopper.SdDtf
             instance.AddNullNode(name);
         }
       }
-      IEnumerable<IGltfV1Node> gltfV1Nodes = instance.CreateNodes(true, gltfV1, (IRhGltfNodeBuilderMaterials)null);
-      this.Container.DisposeAndRelease((object)instance);
+      IEnumerable<IGltfV1Node> gltfV1Nodes = instance.CreateNodes(true, gltfV1, null);
+      this.Container.DisposeAndRelease(instance);
       return this.GltfV1ComponentFactory.GltfV1Node(gltfV1Nodes, branchName);
     }
 

@@ -30,8 +30,8 @@ namespace ElviDex.Public.Grasshopper.SdDtf
           string name = o.Name;
           IDictionary<string, object> attributes = o.Attributes;
           // Trees no builder accepts are skipped here instead of making AddChunk throw.
-          if (sdtfBuilder.IsObjectSupported((object)gh_structure))
-            sdtfBuilder.AddChunk((object)gh_structure, name, attributes, useGltfV1, applyZUpToYUpTransformInCaseGltfV2);
+          if (sdtfBuilder.IsObjectSupported(gh_structure))
+            sdtfBuilder.AddChunk(gh_structure, name, attributes, useGltfV1, applyZUpToYUpTransformInCaseGltfV2);
         }
         return sdtfBuilder.CreateAsset();
       }
