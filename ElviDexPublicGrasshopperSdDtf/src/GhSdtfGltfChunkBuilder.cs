@@ -96,7 +96,7 @@ namespace ElviDex.Public.Grasshopper.SdDtf
     {
       // A fresh node builder is resolved per branch and released after use, so items from one
       // branch never end up in another.
-      IRhGltfNodeBuilder instance = this.Container.Resolve<IRhGltfNodeBuilder>();
+      IRhGltfNodeBuilder nodeBuilder = this.Container.Resolve<IRhGltfNodeBuilder>();
       int itemIndex = 0;
       foreach (IGH_Goo grasshopperItem in branch)
       {
@@ -106,17 +106,17 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         ++itemIndex;
         object objectFromGrasshopper = null;
         IMaterial sdMaterial = null;
-        ISdGhObjectAttributes objectAttributes1;
+        ISdGhObjectAttributes objectAttributes;
         // A material is used only when the item carries attributes and a material can be read from
         // them; otherwise the item has none.
-        if (this.GhCasting.TryExtractHyperAttribute(grasshopperItem, out objectAttributes1) 
-          && this.GhCasting.TryGetMaterialFromAttributes(objectAttributes1, out IMaterial objectAttributes2, true))
-          sdMaterial = objectAttributes2;
+        if (this.GhCasting.TryExtractHyperAttribute(grasshopperItem, out objectAttributes) 
+          && this.GhCasting.TryGetMaterialFromAttributes(objectAttributes, out IMaterial material, true))
+          sdMaterial = material;
         if (!this.GhCasting.UnwrapObjectFromGrasshopper(grasshopperItem, out objectFromGrasshopper))
         {
           // An item that cannot be unwrapped still takes its slot as a null node, so later items
           // keep their positions.
-          instance.AddNullNode(name);
+          nodeBuilder.AddNullNode(name);
         }
         else
         {
@@ -127,25 +127,25 @@ namespace ElviDex.Public.Grasshopper.SdDtf
           // wins, and when none applies the item becomes a null node.
           if (this.RhGeometryDiscretizer.TryConvertToMesh(objectFromGrasshopper, out rhMesh))
           {
-            if (!instance.AddMeshToNamedNode(rhMesh, name, sdMaterial))
-              instance.AddNullNode(name);
+            if (!nodeBuilder.AddMeshToNamedNode(rhMesh, name, sdMaterial))
+              nodeBuilder.AddNullNode(name);
           }
           else if (this.RhGeometryDiscretizer.TryConvertToPolyline(objectFromGrasshopper, out rhPolyline))
           {
-            if (!instance.AddPolylineToNamedNode(rhPolyline, name, sdMaterial))
-              instance.AddNullNode(name);
+            if (!nodeBuilder.AddPolylineToNamedNode(rhPolyline, name, sdMaterial))
+              nodeBuilder.AddNullNode(name);
           }
           else if (this.RhGeometryDiscretizer.TryConvertToPoint(objectFromGrasshopper, out rhPoint))
           {
-            if (!instance.AddPointToNamedNode(rhPoint, name, sdMaterial))
-              instance.AddNullNode(name);
+            if (!nodeBuilder.AddPointToNamedNode(rhPoint, name, sdMaterial))
+              nodeBuilder.AddNullNode(name);
           }
           else
-            instance.AddNullNode(name);
+            nodeBuilder.AddNullNode(name);
         }
       }
-      IEnumerable<IGltfV1Node> gltfV1Nodes = instance.CreateNodes(true, gltfV1, null);
-      this.Container.DisposeAndRelease(instance);
+      IEnumerable<IGltfV1Node> gltfV1Nodes = nodeBuilder.CreateNodes(true, gltfV1, null);
+      this.Container.DisposeAndRelease(nodeBuilder);
       return this.GltfV1ComponentFactory.GltfV1Node(gltfV1Nodes, branchName);
     }
 

@@ -24,11 +24,11 @@ namespace ElviDex.Public.Grasshopper.SdDtf
       // builders it resolved.
       using (ISdtfGltfAssetBuilder sdtfBuilder = this.Container.Resolve<ISdtfGltfAssetBuilder>())
       {
-        foreach (IGhSdDtfChunkData o in chunkInputArgs)
+        foreach (IGhSdDtfChunkData chunkData in chunkInputArgs)
         {
-          GH_Structure<IGH_Goo> gh_structure = o.GH_Structure;
-          string name = o.Name;
-          IDictionary<string, object> attributes = o.Attributes;
+          GH_Structure<IGH_Goo> gh_structure = chunkData.GH_Structure;
+          string name = chunkData.Name;
+          IDictionary<string, object> attributes = chunkData.Attributes;
           // Trees no builder accepts are skipped here instead of making AddChunk throw.
           if (sdtfBuilder.IsObjectSupported(gh_structure))
             sdtfBuilder.AddChunk(gh_structure, name, attributes, useGltfV1, applyZUpToYUpTransformInCaseGltfV2);
