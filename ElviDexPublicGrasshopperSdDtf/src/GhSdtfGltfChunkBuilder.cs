@@ -71,13 +71,11 @@ namespace ElviDex.Public.Grasshopper.SdDtf
       for (int i = 0; i < gh_st.PathCount; i++)
       {
         GH_Path gh_path = gh_st.get_Path(i);
-        int[] indices = gh_path.Indices;
         // The branch path indices become the child node name, so each branch keeps its path as its
         // name.
-        string branchName = this.SdtfUtils.StringifyIntArray(indices);
+        string branchName = this.SdtfUtils.StringifyIntArray(gh_path.Indices);
         IList branch = gh_st.get_Branch(gh_path);
-        IGltfV1Node childNode = this.CreateNodeFromBranch(branchName, branch, gltfV1);
-        childrenNodes.Add(childNode);
+        childrenNodes.Add(this.CreateNodeFromBranch(branchName, branch, gltfV1));
       }
       float[] floatArray = null;
       // The rotation is set only for the newer format and only when asked for; otherwise the node

@@ -27,11 +27,9 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         foreach (IGhSdDtfChunkData chunkData in chunkInputArgs)
         {
           GH_Structure<IGH_Goo> gh_structure = chunkData.GH_Structure;
-          string name = chunkData.Name;
-          IDictionary<string, object> attributes = chunkData.Attributes;
           // Trees no builder accepts are skipped here instead of making AddChunk throw.
           if (sdtfBuilder.IsObjectSupported(gh_structure))
-            sdtfBuilder.AddChunk(gh_structure, name, attributes, useGltfV1, applyZUpToYUpTransformInCaseGltfV2);
+            sdtfBuilder.AddChunk(gh_structure, chunkData.Name, chunkData.Attributes, useGltfV1, applyZUpToYUpTransformInCaseGltfV2);
         }
         return sdtfBuilder.CreateAsset();
       }
