@@ -77,12 +77,12 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         IList branch = gh_st.get_Branch(gh_path);
         childrenNodes.Add(this.CreateNodeFromBranch(branchName, branch, gltfV1));
       }
-      float[] floatArray = null;
+      float[] matrix = null;
       // The rotation is set only for the newer format and only when asked for; otherwise the node
       // gets no transform.
       if (!gltfV1 & applyZUpToYUpTransformInCaseGltfV2)
-        floatArray = this.TransformZUpToYUp.ToFloatArray(false);
-      return this.GltfV1ComponentFactory.GltfV1Node(childrenNodes, name, floatArray);
+        matrix = this.TransformZUpToYUp.ToFloatArray(false);
+      return this.GltfV1ComponentFactory.GltfV1Node(childrenNodes, name, matrix);
     }
 
     #endregion

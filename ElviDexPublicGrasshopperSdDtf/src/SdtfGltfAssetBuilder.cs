@@ -30,7 +30,7 @@ namespace ElviDex.Public.Grasshopper.SdDtf
 
         private IList<ElviDex.Public.Gltf.IGltfV1Node> Chunks { get; set; }
 
-        private IEnumerable<ISdtfGltfChunkBuilder> InstantiateSceneBuilders()
+        private IEnumerable<ISdtfGltfChunkBuilder> InstantiateChunkBuilders()
         {
             // Resolved once, on the first AddChunk, and released together in Dispose.
             ChunkBuilders = Container.ResolveAll<ISdtfGltfChunkBuilder>();
@@ -41,7 +41,7 @@ namespace ElviDex.Public.Grasshopper.SdDtf
         public bool AddChunk(object o, string name, IDictionary<string, object> attributes, bool gltfV1, bool applyZUpToYUpTransformInCaseGltfV2)
         {
             if (ChunkBuilders == null)
-                InstantiateSceneBuilders();
+                InstantiateChunkBuilders();
 
             // Among the builders that accept the object, the one with the highest priority wins.
             ISdtfGltfChunkBuilder builder = ChunkBuilders.Where(b => b.IsObjectSupported(o))
@@ -50,13 +50,13 @@ namespace ElviDex.Public.Grasshopper.SdDtf
             if (builder == null)
                 throw new ArgumentException("Unsupported chunk type");
 
-            var propTuple = builder.CreateChunk(o, name, attributes, gltfV1, applyZUpToYUpTransformInCaseGltfV2);
+            var chunk = builder.CreateChunk(o, name, attributes, gltfV1, applyZUpToYUpTransformInCaseGltfV2);
             // A builder returning null adds nothing and reports false, so the scene only ever
             // holds non-null chunks.
-            if (propTuple == null)
+            if (chunk == null)
                 return false;
 
-            Chunks.Add(propTuple);
+            Chunks.Add(chunk);
             return true;
         }
 
@@ -68,10 +68,10 @@ namespace ElviDex.Public.Grasshopper.SdDtf
             // empty.
             var scene = GltfV1ComponentFactory.GltfV1Scene(Chunks, sceneName);
 
-            var sceneDictionary = new List<IGltfV1Scene>();
-            sceneDictionary.Add(scene);
+            var scenes = new List<IGltfV1Scene>();
+            scenes.Add(scene);
 
-            return GltfV1ComponentFactory.GltfV1Asset(sceneDictionary);
+            return GltfV1ComponentFactory.GltfV1Asset(scenes);
         }
 
         public void Dispose()
