@@ -14,9 +14,9 @@ namespace ElviDex.Public.Grasshopper.Goos
         /// <summary>
         /// Constructor
         /// </summary>
-        public SdAnimationEventGoo(ISdAnimationEvent animation)
+        public SdAnimationEventGoo(ISdAnimationEvent animationEvent)
         {
-            Value = animation;
+            Value = animationEvent;
         }
 
         /// <summary>
