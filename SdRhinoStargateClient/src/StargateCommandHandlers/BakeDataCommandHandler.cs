@@ -146,7 +146,6 @@ namespace SdRhinoStargateClient.StargateCommandHandlers
 			}
 
 			var chunk = chunkWrapper.Chunk;
-			var chunkTypeHint = chunk.TypeHint;
 
 			var paramStructure = ParamDataStructure.None;
 			var paramType = ParamTypeCodes.None;
