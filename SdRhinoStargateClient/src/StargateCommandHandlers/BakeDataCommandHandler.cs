@@ -118,10 +118,10 @@ namespace SdRhinoStargateClient.StargateCommandHandlers
 				}
 			}
 
-			// The return value is ignored, so value is assumed non-null here.
-			chunkWrapper.TryGetValues<object>(out IEnumerable<IHyperObject> value);
+			// The return value is ignored, so hyperObjects is assumed non-null here.
+			chunkWrapper.TryGetValues<object>(out IEnumerable<IHyperObject> hyperObjects);
 
-			if (value.Count() == 0)
+			if (hyperObjects.Count() == 0)
 			{
 				return new BakeDataReplyDto
 				{
@@ -139,7 +139,7 @@ namespace SdRhinoStargateClient.StargateCommandHandlers
 			int numItems = 0;
 			// numItems counts the submitted objects so that a partial bake can be found
 			// afterwards.
-			foreach (var hyperObject in value)
+			foreach (var hyperObject in hyperObjects)
 			{
 				bakeData.Add(hyperObject.Object, hyperObject.Attributes);
 				++numItems;
@@ -162,7 +162,7 @@ namespace SdRhinoStargateClient.StargateCommandHandlers
 			inclusionSettings.UserTextPriority = false;
 
 			// The runtime type of the first object is used for the whole batch.
-			var type = value.First().Object.GetType();
+			var type = hyperObjects.First().Object.GetType();
 			var bakeContext = facade.PlatformPipeline.ComponentFactory.CreateContext(
 				paramStructure,
 				inclusionSettings,
