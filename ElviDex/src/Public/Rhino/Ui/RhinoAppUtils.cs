@@ -18,7 +18,7 @@ namespace ElviDex.Public.Rhino.Ui
         /// <remarks>
         /// Any exceptions that occur during invocation on the UI thread will be rethrown on the current thread.
         /// </remarks>
-        public static Tresult InvokeOnRhinoUiThread<Tresult>(Func<Tresult> func)
+        public static TResult InvokeOnRhinoUiThread<TResult>(Func<TResult> func)
         {
             // Calling on the UI thread runs func inline; going through InvokeOnUiThread and then
             // waiting here would deadlock that thread.
@@ -30,7 +30,7 @@ namespace ElviDex.Public.Rhino.Ui
 
             // The completion source carries either the result or the exception from the UI thread
             // back to the blocked caller.
-            var taskCompletionSource = new TaskCompletionSource<Tresult>();
+            var taskCompletionSource = new TaskCompletionSource<TResult>();
 
             RhinoApp.InvokeOnUiThread(new Action(() =>
             {
