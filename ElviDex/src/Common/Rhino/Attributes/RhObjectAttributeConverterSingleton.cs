@@ -247,8 +247,7 @@ namespace ElviDex.Common.Rhino.Attributes
         {
           if (Layer.IsValidName(layer))
           {
-            int index = doc.Layers.Add(layer, Color.Black);
-            objectAttributes.LayerIndex = index;
+            objectAttributes.LayerIndex = doc.Layers.Add(layer, Color.Black);
           }
           else
           {

@@ -83,8 +83,7 @@ namespace ElviDex.Common.Rhino.Attributes
       {
         // Display source resolves through the object's display colour, called without a hierarchy
         // so a "from parent" colour there falls back to the layer.
-        var color = ReadColor(geo);
-        return color;
+        return ReadColor(geo);
       }
 
       // Reached for "from object" and also when the layer lookup failed.
@@ -197,7 +196,7 @@ namespace ElviDex.Common.Rhino.Attributes
     /// <returns></returns>
     public global::Rhino.DocObjects.Material CreateMaterialFromDisplayMaterial(DisplayMaterial displayMaterial)
     {
-      var m = new global::Rhino.DocObjects.Material
+      return new global::Rhino.DocObjects.Material
       {
         DiffuseColor = displayMaterial.Diffuse,
         EmissionColor = displayMaterial.Emission,
@@ -205,7 +204,6 @@ namespace ElviDex.Common.Rhino.Attributes
         SpecularColor = displayMaterial.Specular,
         Transparency = displayMaterial.Transparency
       };
-      return m;
     }
     /// <summary>
     /// Create a <see cref="DisplayMaterial"/> from a <see cref="RenderMaterial"/>.

@@ -24,8 +24,7 @@ namespace ElviDex.Public.Rhino.Ui
             // waiting here would deadlock that thread.
             if (!RhinoApp.InvokeRequired)
             {
-                var res = func();
-                return res;
+                return func();
             }
 
             // The completion source carries either the result or the exception from the UI thread
@@ -36,8 +35,7 @@ namespace ElviDex.Public.Rhino.Ui
             {
                 try
                 {
-                    var res = func();
-                    taskCompletionSource.SetResult(res);
+                    taskCompletionSource.SetResult(func());
                 }
                 catch (Exception ex)
                 {
