@@ -184,7 +184,7 @@ namespace ElviDex.Common.Rhino.Attributes
       // value".
       if (geo.Attributes.LayerIndex < 0)
         return null;
-      return (doc.Layers[geo.Attributes.LayerIndex]);
+      return doc.Layers[geo.Attributes.LayerIndex];
     }
     #endregion
     #region Rhino.Display and Rhino.DocObjects

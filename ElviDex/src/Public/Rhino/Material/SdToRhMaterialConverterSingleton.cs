@@ -553,7 +553,7 @@ namespace ElviDex.Public.Rhino.Material
             {
                 var ext = basename.Substring(logic + 1);
                 if (ext.Length > 0)
-                    localFilename += ("." + ext);
+                    localFilename += "." + ext;
             }
 
             // Guess type from local file path

@@ -15,7 +15,7 @@ namespace ElviDex.Public.Rhino.Ui
         {
             // The exception's full ToString, including the stack trace, is appended on a new line
             // after the message.
-            return Dialogs.ShowMessage((string.Format("{0}{1}{2}", message, Environment.NewLine, ex)),
+            return Dialogs.ShowMessage(string.Format("{0}{1}{2}", message, Environment.NewLine, ex),
                 title ?? "ElviDex Error",
                 ShowMessageButton.OK,
                 ShowMessageIcon.Error);
