@@ -130,14 +130,14 @@ namespace ElviDex.Public.Rhino.Material
                         {
                             var myPixel = wTransparencyTextureBmp.GetPixel(w, h);
                             // alpha of the constant color for v2, material transparency for v1
-                            var rgba = mat.Version == MaterialVersion.V2
+                            var pixelAlpha = mat.Version == MaterialVersion.V2
                                 ? mat.Color.A / 255.0 * myPixel.A
                                 : (1.0 - mat.Transparency) * myPixel.A;
 
                             int alpha = 0;
                             // Binary mask: for V2 with colour alpha 255, pixel alpha 200 and
                             // cutoff 0.5, 200 ≥ 127.5 gives white; pixel alpha 100 gives black.
-                            if (rgba >= 255 * mat.AlphaCutoff)
+                            if (pixelAlpha >= 255 * mat.AlphaCutoff)
                                 alpha = 255;
 
                             // always return a grey
@@ -167,18 +167,18 @@ namespace ElviDex.Public.Rhino.Material
                 return targetName;
 
             using (var colorMap = new Bitmap(colorMapFile))
-            using (var wTransparencyTextureBmp = new DirectBitmap(colorMap))
+            using (var wColorTextureBmp = new DirectBitmap(colorMap))
             {
-                for (int w = 0; w < wTransparencyTextureBmp.Width; ++w)
+                for (int w = 0; w < wColorTextureBmp.Width; ++w)
                 {
-                    for (int h = 0; h < wTransparencyTextureBmp.Height; ++h)
+                    for (int h = 0; h < wColorTextureBmp.Height; ++h)
                     {
                         var constantColor = mat.Color;
-                        var image = wTransparencyTextureBmp.GetPixel(w, h);
+                        var image = wColorTextureBmp.GetPixel(w, h);
 
                         // Channels are multiplied and truncated, e.g. constant R 128 with image R
                         // 200 gives (int)(0.502·200) = 100; alpha becomes opaque.
-                        wTransparencyTextureBmp.SetPixel(w, h,
+                        wColorTextureBmp.SetPixel(w, h,
                             Color.FromArgb(
                                 (int)(constantColor.R / 255.0 * image.R),
                                 (int)(constantColor.G / 255.0 * image.G),
@@ -186,7 +186,7 @@ namespace ElviDex.Public.Rhino.Material
                             ));
                     }
                 }
-                wTransparencyTextureBmp.Bitmap.Save(targetName);
+                wColorTextureBmp.Bitmap.Save(targetName);
             }
 
             return targetName;
@@ -548,10 +548,10 @@ namespace ElviDex.Public.Rhino.Material
 
             // Local filename based on URI
             string localFilename = Path.GetTempPath() + $"ElviDexTexture_" + HashingUtilities.CalculateMD5Hash(uri.ToString());
-            var logic = basename.LastIndexOf(".");
-            if (logic >= 0)
+            var dotIndex = basename.LastIndexOf(".");
+            if (dotIndex >= 0)
             {
-                var ext = basename.Substring(logic + 1);
+                var ext = basename.Substring(dotIndex + 1);
                 if (ext.Length > 0)
                     localFilename += "." + ext;
             }
