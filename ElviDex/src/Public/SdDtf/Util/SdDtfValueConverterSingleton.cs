@@ -50,7 +50,7 @@ namespace ElviDex.Public.SdDtf.Util
         {
             (typeHint, json) = value switch
             {
-                double or float => ("double", (object)Convert.ToDouble(value)),
+                double or float => ("double", Convert.ToDouble(value)),
                 int or long => ("int", Convert.ToInt64(value)),
                 bool => ("boolean", value),
                 string => ("string", value),
