@@ -30,7 +30,7 @@ namespace ElviDex.Public.Assets
             using (var stream = new MemoryStream())
             using (var parameters = new EncoderParameters(1))
             {
-                parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
+                parameters.Param[0] = new EncoderParameter(Encoder.Quality, quality);
                 bitmap.Save(stream, codec, codec.FormatID == ImageFormat.Jpeg.Guid ? parameters : null);
                 Data = stream.ToArray();
             }
